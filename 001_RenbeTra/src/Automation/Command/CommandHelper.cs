@@ -1,0 +1,14 @@
+using System.Xml;
+
+namespace RenbeTra.Automation.Command
+{
+	public class CommandHelper
+	{
+		public static XmlDocument CreateCommandXml(string commandName)
+		{
+			XmlDocument xml = new XmlDocument();
+			xml.AppendChild(xml.CreateElement(commandName));
+			return xml;
+		}
+	}
+}

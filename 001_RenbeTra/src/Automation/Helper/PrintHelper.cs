@@ -1,0 +1,17 @@
+namespace RenbeTra.Automation.Helper
+{
+	/// <summary>
+	/// Summary description for PrintHelper.
+	/// </summary>
+	public class PrintHelper
+	{
+		public PrintHelper()
+		{
+		}
+
+
+		public void Print()
+		{
+		}
+	}
+}

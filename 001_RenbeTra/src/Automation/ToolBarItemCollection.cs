@@ -1,0 +1,82 @@
+using System.Collections;
+using System.Collections.Generic;
+using RenbeTra.ObjectModel.Base;
+
+namespace RenbeTra.Automation
+{
+    public class ToolBarItemCollection : CollectionBase
+    {
+        public event ToolBarItemClickHandler OnClick;
+
+        public ToolBarItemCollection(object parent)
+            : base(parent)
+        {
+        }
+
+        /// <summary>
+        /// Hooks the item's click into this collection before storing it; adding the same item
+        /// twice relays each click twice.
+        /// </summary>
+        public int Add(ToolBarItem ToolBarItem)
+        {
+            ToolBarItem.OnClick += ToolBarItem_OnClick;
+            return base.Add(ToolBarItem);
+        }
+
+        /// <summary>
+        /// The click handler stays attached after removal.
+        /// </summary>
+        public void Remove(ToolBarItem ToolBarItem)
+        {
+            base.Remove(ToolBarItem);
+        }
+
+        public ToolBarItem this[int index]
+        {
+            get { return ((ToolBarItem)base[index]); }
+            set { base[index] = value; }
+        }
+
+        /// <summary>
+        /// First match by case-sensitive name, null if none.
+        /// </summary>
+        public ToolBarItem this[string name]
+        {
+            get
+            {
+                foreach (ToolBarItem ToolBarItem in this)
+                    if (ToolBarItem.Name == name)
+                        return ToolBarItem;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Creates an item parented to this collection without adding it; call Add to make it relay
+        /// clicks.
+        /// </summary>
+        public ToolBarItem New(string name, string iconName, object tag)
+        {
+            ToolBarItem ToolBarItem = new ToolBarItem(name, iconName, tag, this);
+            return ToolBarItem;
+        }
+
+        private void ToolBarItem_OnClick(ToolBarItem item, object source)
+        {
+            if (OnClick != null)
+                OnClick(item, source);
+        }
+
+        /// <summary>
+        /// Tag match compares references, so an equal but separate tag object, or a boxed value
+        /// type, is not found.
+        /// </summary>
+        public ToolBarItem FindByTag(object tag)
+        {
+            foreach (ToolBarItem item in this)
+                if (item.Tag == tag)
+                    return item;
+            return null;
+        }
+    }
+}

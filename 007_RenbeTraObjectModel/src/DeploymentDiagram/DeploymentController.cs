@@ -1,0 +1,39 @@
+using System;
+using RenbeTra.ObjectModel.Base;
+using RenbeTra.ObjectModel.Command.DiagramCommand;
+using RenbeTra.ObjectModel.Exceptions;
+
+
+namespace RenbeTra.ObjectModel.DeploymentDiagram
+{
+    /// <summary>
+    /// Summary description for DeploymentController.
+    /// </summary>
+    public class DeploymentController : ControllerBase
+    {
+        public DeploymentController(Model model) : base(model)
+        {
+        }
+
+        /// <summary>
+        /// Every shape and every connection is allowed.
+        /// </summary>
+        public override bool IsAllowed(Shape shape)
+        {
+            return true;
+        }
+
+        public override bool IsConnectionAllowed(SymbolShape fromShape, SymbolShape toShape,System.Type connectorType)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Always reports a matching connector, whatever the two shapes are.
+        /// </summary>
+        public override bool IsSameConnectorExists(SymbolShape fromShape,SymbolShape toShape,System.Type connectorType)
+        {
+            return true;
+        }
+    }
+}
