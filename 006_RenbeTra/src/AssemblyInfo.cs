@@ -24,7 +24,7 @@ using System.Runtime.CompilerServices;
 // You can specify all te values or you can default the Revision and Build Numbers 
 // by using the '*' as shown below:
 
-[assembly: AssemblyVersion("1.0.*")]
+[assembly: AssemblyVersion("1.0.0.0")]
 
 // To sign your assembly you must specify a key to use. Refer to the Microsoft .NET Framework documentation
 // for more information on assembly signing.

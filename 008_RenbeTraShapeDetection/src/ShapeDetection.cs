@@ -12,9 +12,18 @@ namespace RenbeTra.ShapeDetection
         Ellipse = 4,
         Diamond = 5,
         Triangle = 6,
-        Zigzag = 7,
+        ZigZag = 7,
         Angle = 8,
-        Other = 9
+        Other = 9,
+        // Read by the 005 detectors; the recognizer never returns them.
+        Dot = 10,
+        Polygon = 11,
+        RoundRectangle = 12,
+        LineArrow = 13,
+        LineTriangle = 14,
+        LineOval = 15,
+        UnclosedPolyline = 16,
+        Z = 17
     };
 
     public class ShapeRecognizer
@@ -36,7 +45,7 @@ namespace RenbeTra.ShapeDetection
         public GeometricShape GetShape()
         {
             if (IsZigzag())
-                return new GeometricShape(GetHeight(false), GetWidth(false), GeometricShapeEnum.Zigzag);
+                return new GeometricShape(GetHeight(false), GetWidth(false), GeometricShapeEnum.ZigZag);
             else if (IsCircle())
                 return new GeometricShape(GetHeight(true), GetWidth(true), GeometricShapeEnum.Circle);
             else if (IsEllipse())
@@ -133,8 +142,6 @@ namespace RenbeTra.ShapeDetection
         private bool IsZigzag()
         {
             float strokeLength = GetLengthOfStroke(false);
-            // Hull length is summed as an open path, without the edge from the last vertex back to
-            // the first.
             float convexHullSideLength = GetLengthOfConvexHull(false);
 
             float ratio = strokeLength / convexHullSideLength;
@@ -149,7 +156,8 @@ namespace RenbeTra.ShapeDetection
 
         public float GetLengthOfConvexHull(bool isFromFilteredPoint)
         {
-            return GetLength(GetConvexHullPoints(isFromFilteredPoint));
+            Point[] hull = GetConvexHullPoints(isFromFilteredPoint);
+            return GetLength(hull) + GetDistance(hull[hull.Length - 1], hull[0]);
         }
 
         private bool IsTriangle()

@@ -14,7 +14,7 @@ namespace XMLPersistanceModel
 	public class DiagramNodeFactory
 	{
 		/// <summary>
-		/// Returns Unknown for any node name whose mapped type is not one of the four diagram
+		/// Returns None for any node name whose mapped type is not one of the four diagram
 		/// models, including names the map does not know.
 		/// </summary>
 		public static DiagramTypeEnum GetDiagramType(string nodeName)
@@ -33,7 +33,7 @@ namespace XMLPersistanceModel
 			else if( objectType == typeof( CollaborationModel ) )
 				return DiagramTypeEnum.Collaboration; 
 			else
-				return DiagramTypeEnum.Unknown;
+				return DiagramTypeEnum.None;
 		}
 	}
 }

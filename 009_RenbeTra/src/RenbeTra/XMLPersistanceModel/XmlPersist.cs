@@ -141,7 +141,7 @@ namespace RenbeTra.XMLPersistanceModel
 					XmlElement element = (XmlElement)node;
 				
 					// Every child element becomes a diagram, even one whose name maps to no
-					// diagram type, which then yields Unknown.
+					// diagram type, which then yields None.
 					DiagramTypeEnum diagramType = DiagramNodeFactory.GetDiagramType( element.Name );
 
 					Diagram diagram = project.Diagrams.New( diagramType, "" );
