@@ -508,13 +508,13 @@ namespace RenbeTra.Designer.Component
 		#endregion Misc
 				
 		#region Event Handler for Shape
-		void ShapeList_OnAdd(CollectionBase collection, ItemBase item)
+		void ShapeList_OnAdd(RenbeTra.ObjectModel.Base.CollectionBase collection, ItemBase item)
 		{
 			if (item is RenbeTra.ObjectModel.Base.Shape)
 				ShapeAdded(item as Shape);										
 		}
 
-		void ShapeList_OnRemove(CollectionBase collection, ItemBase item)
+		void ShapeList_OnRemove(RenbeTra.ObjectModel.Base.CollectionBase collection, ItemBase item)
 		{
 			if (item is RenbeTra.ObjectModel.Base.Shape)
 				ShapeRemoved(item as Shape);				

@@ -208,5 +208,11 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 			}
 
 		}	
+		//used
+		private bool IsSynchronizationBarSymbol(Stroke stroke, InkOverlay ink)
+		{
+			// The bar is drawn flat, so only a line in the horizontal slope band becomes one.
+			return GetStrokesBySlopeRange(0, 0.2f, ink).Contains(stroke);
+		}
 	}
 }

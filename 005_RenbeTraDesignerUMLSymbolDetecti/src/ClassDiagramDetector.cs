@@ -10,6 +10,7 @@ using RenbeTra.ObjectModel.Notes;
 using RenbeTra.Detection;
 using RenbeTra.ObjectModel;
 using RenbeTra.ShapeDetection;
+using ConvexHull = RenbeTra.ShapeDetection.ConvexHull;
 
 namespace RenbeTra.Designer.UMLSymbolDetection
 {
@@ -107,7 +108,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
             Rectangle r = GetEnclosingRectangle(stroke, ink); 
             // The shape is classified from the stroke's pixel points within its enclosing
             // rectangle, not from raw ink coordinates.
-            Point[] points = GetAllPixelPoints(stroke, ink);
+            ConvexHull.Point[] points = GetAllPixelPoints(stroke, ink);
             GeometricShape shape = GetGeometricShape(points, r);			                
             // Shapes no larger than 50 by 50 in both directions are ignored; a box 40 wide and 200
             // tall still passes because only one side needs to exceed 50.
@@ -115,7 +116,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
             // Only closed shapes can become symbols; open lines are left for the connector pass.
             if (shape.Shape == GeometricShapeEnum.Rectangle ||
                 shape.Shape == GeometricShapeEnum.Polygon ||
-                shape.Shape == GeometricShapeEnum.Oval ||
+                shape.Shape == GeometricShapeEnum.Ellipse ||
                 shape.Shape == GeometricShapeEnum.RoundRectangle)
             {
                 // All three crossing checks run before any branch is chosen, so when several
@@ -327,7 +328,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
             if (stroke.Deleted) return;
             //This will give a enclosing rectangle. 
             Rectangle r = GetEnclosingRectangle(stroke, ink); 
-            Point[] points = GetAllPixelPoints(stroke, ink);
+            ConvexHull.Point[] points = GetAllPixelPoints(stroke, ink);
             GeometricShape shape = GetGeometricShape(points, r);
             if (shape.Shape == GeometricShapeEnum.Line)
             {
@@ -411,7 +412,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
                         // composition, as when a hollow diamond is filled in.
                         if (connector is AggregationConnector &&
                             (shape.Shape == GeometricShapeEnum.RoundRectangle ||
-                            shape.Shape == GeometricShapeEnum.Oval ||
+                            shape.Shape == GeometricShapeEnum.Ellipse ||
                             shape.Shape == GeometricShapeEnum.Rectangle ||
                             shape.Shape == GeometricShapeEnum.LineTriangle ||
                             shape.Shape == GeometricShapeEnum.LineOval))
@@ -433,7 +434,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
                         // A closed mark on a connector that is not an aggregation turns it into an
                         // aggregation.
                         if (shape.Shape == GeometricShapeEnum.RoundRectangle ||
-                            shape.Shape == GeometricShapeEnum.Oval ||
+                            shape.Shape == GeometricShapeEnum.Ellipse ||
                             shape.Shape == GeometricShapeEnum.Rectangle ||
                             shape.Shape == GeometricShapeEnum.LineOval)
                         {

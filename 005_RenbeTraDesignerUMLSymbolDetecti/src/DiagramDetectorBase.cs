@@ -376,6 +376,46 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 				return true;
 			return false;
 		}
+		/// <summary>
+		/// The line strokes of the ink whose slope between their ends, in pixels and taken
+		/// absolute, lies from min to max.
+		/// </summary>
+		protected ArrayList GetStrokesBySlopeRange(float min, float max, InkOverlay ink)
+		{
+			ArrayList strokes = new ArrayList();
+			foreach(Stroke stroke in ink.Ink.Strokes)
+			{
+				if(IsStrokeRepresentsLine(stroke,ink))
+				{
+					float slope = GetLineSlope(stroke,ink);
+					if(slope >= min && slope <= max)
+						strokes.Add(stroke);
+				}
+			}
+			return strokes;
+		}
+		/// <summary>
+		/// The line strokes of the ink whose absolute pixel slope is above min.
+		/// </summary>
+		protected ArrayList GetStrokesByMinSlopeLimit(float min, InkOverlay ink)
+		{
+			ArrayList strokes = new ArrayList();
+			foreach(Stroke stroke in ink.Ink.Strokes)
+			{
+				if(IsStrokeRepresentsLine(stroke,ink) && GetLineSlope(stroke,ink) > min)
+					strokes.Add(stroke);
+			}
+			return strokes;
+		}
+		/// <summary>
+		/// The absolute slope between the first and last point of the stroke, in pixels.
+		/// </summary>
+		private float GetLineSlope(Stroke stroke, InkOverlay ink)
+		{
+			Point begin = GetPixedPointFromStrokePoint(stroke.GetPoint(0),ink);
+			Point end = GetPixedPointFromStrokePoint(stroke.GetPoint(stroke.GetPoints().Length - 1),ink);
+			return Math.Abs(ShapeRecognizer.GetSlope(new ConvexHull.Point(begin.X,begin.Y),new ConvexHull.Point(end.X,end.Y)));
+		}
 		#endregion
 	}
 }

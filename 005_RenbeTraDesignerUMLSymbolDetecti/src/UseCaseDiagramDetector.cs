@@ -157,7 +157,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
                 GetAllPixelPoints(stroke, ink),
                 GetEnclosingRectangle(stroke, ink));
             // for connector we expect Polyline
-            if (shape.Shape == GeometricShapeEnum.Polyline) {
+            if (shape.Shape == GeometricShapeEnum.Line) {
                 // trying to find start shape + end shape
                 SymbolShape Sshape = GetSymbolInPoint(stroke.GetPoint(0), ink);
                 // Endpoints are taken from the stroke's first and last points, so the drawing
@@ -310,7 +310,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
                     shape = GetGeometricShape(
                                         GetAllPixelPoints(stroke, ink),
                                         GetEnclosingRectangle(stroke, ink));
-                    if (shape.Shape == GeometricShapeEnum.Polyline) {
+                    if (shape.Shape == GeometricShapeEnum.Line) {
                         if (!IsStrokeEqual(s, stroke)) {
                             if (IsStrokeRepresentsLine(s, ink)) {
                                 // indentify target point shape

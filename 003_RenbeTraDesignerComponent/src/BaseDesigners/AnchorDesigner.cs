@@ -58,6 +58,14 @@ using RenbeTra.Designer.Component.Attributes;using RenbeTra.Designer.Component.U
 			AnchorShape.NotifyChange("Size changed");
 		}
 
+		/// <summary>
+		/// The handle around the anchor's centre: X 50 gives Left 46 and, by default, a width of 8.
+		/// </summary>
+		protected virtual void UpdateRect()
+		{
+			AnchorRect=new Rectangle(AnchorShape.Left,AnchorShape.Top,AnchorShape.Width,AnchorShape.Height);
+		}
+
 		protected override void ShapeChanged(string changeType)
 		{
 			UpdateRect();

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using RenbeTra.Designer.Component.Controllers;
 using RenbeTra.Designer.Component.Utilities;
 using RenbeTra.Designer.Component.Editors;
+using RenbeTra.Designer.Component.Interfaces;
 
 namespace RenbeTra.Designer.Component.BaseDesigners
 {
@@ -57,6 +58,14 @@ using RenbeTra.Designer.Component.Attributes;
 			ControlPaint.DrawFocusRectangle(g,Bounds);
 		}
 		#endregion Drawing methods
+
+		/// <summary>
+		/// Copies the shape's position and size into Bounds.
+		/// </summary>
+		protected virtual void UpdateRect()
+		{
+			Bounds=new Rectangle(SymbolShape.X,SymbolShape.Y,SymbolShape.Width,SymbolShape.Height);
+		}
 
 		protected override void ShapeChanged(string changeType)
 		{

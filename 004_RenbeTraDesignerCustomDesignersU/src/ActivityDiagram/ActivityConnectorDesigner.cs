@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing; 
-using RenbeTra.ObjectModel.Internal;
 using RenbeTra.Designer.Component.BaseDesigners;
 using RenbeTra.ObjectModel.Base;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing; 
 using System.Drawing.Drawing2D; 
-using RenbeTra.ObjectModel.Internal;
 using RenbeTra.Designer.Component.BaseDesigners;
 using RenbeTra.Designer.Component.Designers;
 using RenbeTra.Designer.Component.Utilities;

@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using RenbeTra.ObjectModel.Base;
 using RenbeTra.Designer.Component.Designers;
 using RenbeTra.Designer.Component.Utilities;
-using RenbeTra.ObjectModel.NodeSymbols;
 using RenbeTra.Designer.Component.Attributes;
 using RenbeTra.Designer.Component.BaseDesigners;
 namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.DeploymentDiagram

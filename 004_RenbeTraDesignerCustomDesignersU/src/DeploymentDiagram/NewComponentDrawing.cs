@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using RenbeTra.ObjectModel.Base;
-using RenbeTra.ObjectModel.NodeSymbols;
 using RenbeTra.Designer.Component.Designers;
 using RenbeTra.Designer.Component.Utilities;
 using RenbeTra.Designer.Component.Attributes;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using RenbeTra.Designer.Component.Interfaces;
-using RenbeTra.ObjectModel.CustomShapes;
 using RenbeTra.ObjectModel.Base;
 
 
@@ -17,7 +16,7 @@ namespace RenbeTra.Designer.Component.Trackers.CustomTrackers
 		/// This is the extra region we will use to grasp the shape to
 		/// resize.
 		/// </summary>
-		public static Size	GripSize;
+		public static Size	GripSize = new Size( 5, 5 );
 		protected Rectangle _TopLeftGrip;
 		protected Rectangle _TopCenterGrip;
 		protected Rectangle _TopRightGrip;
@@ -39,6 +38,31 @@ namespace RenbeTra.Designer.Component.Trackers.CustomTrackers
 		public SymbolResizer( Rectangle bounds, Tracker tracker ) : base( bounds, tracker)
 		{
 			SetBounds( bounds );
+		}
+
+		/// <summary>
+		/// bounds is the shape grown by GripSize; that ring holds a grip at each corner and edge
+		/// centre, and an edge bar along each side between the corner grips.
+		/// </summary>
+		public override void SetBounds( Rectangle bounds )
+		{
+			Bounds = _OuterRect = _InnerRect = bounds;
+			_InnerRect.Inflate( -GripSize.Width, -GripSize.Height );
+			int w = GripSize.Width, h = GripSize.Height;
+			int centerX = bounds.Left + ( bounds.Width - w ) / 2;
+			int centerY = bounds.Top + ( bounds.Height - h ) / 2;
+			_TopLeftGrip = new Rectangle( bounds.Left, bounds.Top, w, h );
+			_TopCenterGrip = new Rectangle( centerX, bounds.Top, w, h );
+			_TopRightGrip = new Rectangle( _InnerRect.Right, bounds.Top, w, h );
+			_BottomLeftGrip = new Rectangle( bounds.Left, _InnerRect.Bottom, w, h );
+			_BottomCenterGrip = new Rectangle( centerX, _InnerRect.Bottom, w, h );
+			_BottomRightGrip = new Rectangle( _InnerRect.Right, _InnerRect.Bottom, w, h );
+			_LeftCenterGrip = new Rectangle( bounds.Left, centerY, w, h );
+			_RightCenterGrip = new Rectangle( _InnerRect.Right, centerY, w, h );
+			_Top = new Rectangle( _InnerRect.Left, bounds.Top, _InnerRect.Width, h );
+			_Bottom = new Rectangle( _InnerRect.Left, _InnerRect.Bottom, _InnerRect.Width, h );
+			_Left = new Rectangle( bounds.Left, _InnerRect.Top, w, _InnerRect.Height );
+			_Right = new Rectangle( _InnerRect.Right, _InnerRect.Top, w, _InnerRect.Height );
 		}
 
 		#region IRenderer members

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using RenbeTra.ObjectModel.ClassDiagram;
-using RenbeTra.ObjectModel.Internal;
 
 namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Editors
 {
@@ -166,7 +165,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Edit
         /// </summary>
         public void LoadAnchor (AssociationAnchor anchor)
         { 
-            chkArrow.Checked = (anchor.Type == ClassDiagramAnchorTypeEnum.Arrow);
+            chkArrow.Checked = (anchor.Type == ClassDiagramAnchorTypeEnum.Directed);
             this.txtTitle.Text = anchor.Title;
 
             if (anchor.Multiplicity == 0)
@@ -184,14 +183,14 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Edit
         }//end LoadAnchor
                     
         /// <summary>
-        /// Writes the control values back into the anchor. The type is only ever set to Arrow here,
+        /// Writes the control values back into the anchor. The type is only ever set to Directed here,
         /// so clearing the checkbox never turns an arrow off.
         /// </summary>
         public void UpdateAnchor (AssociationAnchor anchor)
         { 
             anchor.Title = txtTitle.Text;
             if (chkArrow.Checked)
-                anchor.Type = ClassDiagramAnchorTypeEnum.Arrow;
+                anchor.Type = ClassDiagramAnchorTypeEnum.Directed;
         
             if (rdo0.Checked)
                 anchor.Multiplicity = 0;
