@@ -4,7 +4,7 @@ using RenbeTra.ObjectModel.Base;
 
 namespace RenbeTra.Automation
 {
-    public class ToolBarCollection : CollectionBase
+    public class ToolBarCollection : RenbeTra.ObjectModel.Base.CollectionBase
     {
         public event ToolBarItemClickHandler OnClick;
 

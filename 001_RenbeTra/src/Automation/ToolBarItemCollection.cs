@@ -4,7 +4,7 @@ using RenbeTra.ObjectModel.Base;
 
 namespace RenbeTra.Automation
 {
-    public class ToolBarItemCollection : CollectionBase
+    public class ToolBarItemCollection : RenbeTra.ObjectModel.Base.CollectionBase
     {
         public event ToolBarItemClickHandler OnClick;
 

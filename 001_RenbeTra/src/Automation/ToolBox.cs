@@ -1,6 +1,5 @@
 using RenbeTra.ObjectModel.Base;
 using RenbeTra.ObjectModel;
-using RenbeTra.ObjectModel.Model;
 
 namespace RenbeTra.Automation
 {

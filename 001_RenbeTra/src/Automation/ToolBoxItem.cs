@@ -1,6 +1,5 @@
 using System;
 using RenbeTra.ObjectModel.Base;
-using RenbeTra.ObjectModel.Model;
 using RenbeTra.Designer.Component;
 
 namespace RenbeTra.Automation

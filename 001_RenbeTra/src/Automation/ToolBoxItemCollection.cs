@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RenbeTra.ObjectModel.Base;
-using RenbeTra.ObjectModel.Model;
 using RenbeTra.Designer.Component;
 
 namespace RenbeTra.Automation

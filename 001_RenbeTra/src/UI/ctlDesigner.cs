@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using RenbeTra.UI;
 using RenbeTra.ObjectModel;
 using RenbeTra.ObjectModel.Base;
-using RenbeTra.ObjectModel.Shape;
 using RenbeTra.XMLPersistanceModel;
 
 using RenbeTra.Detection;

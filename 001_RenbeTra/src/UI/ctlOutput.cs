@@ -22,6 +22,7 @@ namespace RenbeTra.UI
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			Initialize();
 		}
 		
 		/// <summary> 
@@ -82,6 +83,7 @@ namespace RenbeTra.UI
 			// TextWriterHandler raises OnTextAdd without a null check, so this subscription must
 			// exist before the handler receives any write.
 			_Handler.OnTextAdd += new TextWriterHandler.TextAdded(this._Handler_OnTextAdd);
+			System.Diagnostics.Trace.Listeners.Add(_Handler);
 
 		}
 		/// <summary>

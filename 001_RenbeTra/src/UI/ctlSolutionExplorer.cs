@@ -719,7 +719,8 @@ namespace RenbeTra.UI
 				DiagramTypeEnum type = (DiagramTypeEnum)Enum.Parse(typeof(DiagramTypeEnum), 
 															this.treSolution.SelectedNode.Tag.ToString());
 				Diagram d = Automation._Application.NewDiagram(type);
-				d.Show();
+				if (d != null)
+					d.Show();
 			}
 			else
 				Automation._Application.NewDiagram(DiagramTypeEnum.UseCase);

@@ -175,7 +175,7 @@ namespace RenbeTra.UI
 		
 		#region Event Handlers
 
-		private void Items_OnSelectionChanged(CollectionBase collection, ItemBase item)
+		private void Items_OnSelectionChanged(RenbeTra.ObjectModel.Base.CollectionBase collection, ItemBase item)
 		{
 			if (item is ToolBoxItem)
 				if (item.Selected)

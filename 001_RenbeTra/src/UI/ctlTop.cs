@@ -976,7 +976,8 @@ namespace RenbeTra.UI
         private void FileNewDiagramClickHandler(RenbeTra.Automation.MenuItem item, object source)
         {
             RenbeTra.ObjectModel.Diagram diagram = Automation._Application.NewDiagram(ObjectModel.DiagramTypeEnum.Class);
-            diagram.Show();
+            if (diagram != null)
+                diagram.Show();
         }
 
         private void FileExitClickHandler(RenbeTra.Automation.MenuItem item, object source)

@@ -266,7 +266,7 @@ namespace RenbeTra.UI
 				if (this.rdoActivity.Checked == true)
 					return new Diagram(this.txtName.Text, DiagramTypeEnum.Activity, RenbeTra.Automation._Application.Project.Diagrams);
 				else if (this.rdoClassDiagram.Checked == true)
-					return new Diagram(this.txtName.Text, DiagramTypeEnum.ClassDiagram, RenbeTra.Automation._Application.Project.Diagrams);
+					return new Diagram(this.txtName.Text, DiagramTypeEnum.Class, RenbeTra.Automation._Application.Project.Diagrams);
 				else if (this.rdoUseCase.Checked == true)
 					return new Diagram(this.txtName.Text, DiagramTypeEnum.UseCase, RenbeTra.Automation._Application.Project.Diagrams);
 				else if (rdoCollaboration.Checked == true)
@@ -283,7 +283,7 @@ namespace RenbeTra.UI
 				case DiagramTypeEnum.UseCase:
 					this.rdoUseCase.Checked = true;
 					break;
-				case DiagramTypeEnum.ClassDiagram:
+				case DiagramTypeEnum.Class:
 					this.rdoClassDiagram.Checked = true;  
 					break;
 				case DiagramTypeEnum.Activity:

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using RenbeTra.Automation;
+using RenbeTra.ObjectModel;
+using RenbeTra.ObjectModel.Base;
+using RenbeTra.ObjectModel.Builders;
+using RenbeTra.ObjectModel.UseCaseDiagram;
+using Xunit;
+
+namespace RenbeTra.Tests
+{
+    /// <summary>
+    /// _Application holds one project per process, so the tests that use it run one at a time.
+    /// </summary>
+    [CollectionDefinition("Application", DisableParallelization = true)]
+    public class ApplicationCollection { }
+
+    [Collection("Application")]
+    public class ApplicationTests : IDisposable
+    {
+        private DialogResult _Answer = DialogResult.None;
+        private int _Asked;
+        private string _FileName;
+        private Diagram _Chosen;
+
+        public ApplicationTests()
+        {
+            _Application.OnShowMessageBox += Answer;
+            _Application.OnShowFileSaveDialog += FileName;
+            _Application.OnShowDiagramSelection += Choose;
+            _Application.New();
+        }
+
+        public void Dispose()
+        {
+            _Application.OnShowMessageBox -= Answer;
+            _Application.OnShowFileSaveDialog -= FileName;
+            _Application.OnShowDiagramSelection -= Choose;
+            _Application.Project.IsDirty = false;
+            _Application.New();
+        }
+
+        private DialogResult Answer(MessageBoxEventArgument e) { _Asked++; return _Answer; }
+        private string FileName() { return _FileName; }
+        private Diagram Choose(DiagramTypeEnum type) { return _Chosen; }
+
+        private Diagram AddDiagram(string name)
+        {
+            _Chosen = new Diagram(name, DiagramTypeEnum.UseCase, null);
+            return _Application.NewDiagram(DiagramTypeEnum.UseCase);
+        }
+
+        [Fact]
+        public void NewStartsAFreshEmptyProject()
+        {
+            AddDiagram("Ordering");
+            bool raised = false;
+            _Application.NewHandler onNew = () => raised = true;
+            _Application.OnNew += onNew;
+            try { _Application.New(); }
+            finally { _Application.OnNew -= onNew; }
+
+            Assert.True(raised);
+            Assert.Equal(0, _Application.Project.Diagrams.Count);
+            Assert.Null(_Application.Project.Path);
+        }
+
+        [Fact]
+        public void NewDiagramAddsTheChosenDiagramAndCancelAddsNothing()
+        {
+            Diagram diagram = AddDiagram("Ordering");
+
+            Assert.Same(diagram, _Application.Project.Diagrams["Ordering"]);
+
+            _Chosen = null;
+            Assert.Null(_Application.NewDiagram(DiagramTypeEnum.UseCase));
+            Assert.Equal(1, _Application.Project.Diagrams.Count);
+        }
+
+        [Fact]
+        public void SaveThenOpenRestoresDiagramsAndShapes()
+        {
+            Diagram diagram = AddDiagram("Ordering");
+            SymbolShape actor = SymbolBuilder.Build(diagram.Model, typeof(ActorSymbol), 30, 40);
+            actor.Title = "Customer";
+            _FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xmu");
+            try
+            {
+                _Application.Save();
+                Assert.Equal(_FileName, _Application.Project.Path);
+                Assert.False(_Application.Project.IsDirty);
+
+                _Application.New();
+                Assert.True(_Application.Open(_FileName));
+            }
+            finally
+            {
+                File.Delete(_FileName);
+            }
+
+            Diagram back = Assert.Single(_Application.Project.Diagrams.Cast<Diagram>());
+            Assert.Equal(("Ordering", DiagramTypeEnum.UseCase), (back.Name, back.Type));
+            ActorSymbol actorBack = Assert.Single(back.Model.ShapeList.OfType<ActorSymbol>());
+            Assert.Equal(("Customer", 30, 40), (actorBack.Title, actorBack.X, actorBack.Y));
+            Assert.False(_Application.Open(_FileName));
+        }
+
+        [Fact]
+        public void QuitAsksAboutUnsavedChangesAndCancelKeepsTheProject()
+        {
+            AddDiagram("Ordering");
+            bool quit = false;
+            _Application.QuitHandler onQuit = () => quit = true;
+            _Application.OnQuit += onQuit;
+            try
+            {
+                _Answer = DialogResult.Cancel;
+                Assert.False(_Application.Quit());
+                Assert.False(quit);
+                Assert.Equal(1, _Application.Project.Diagrams.Count);
+
+                _Answer = DialogResult.No;
+                Assert.True(_Application.Quit());
+                Assert.True(quit);
+                Assert.Equal(2, _Asked);
+            }
+            finally
+            {
+                _Application.OnQuit -= onQuit;
+            }
+        }
+    }
+}
