@@ -44,6 +44,7 @@ namespace RenbeTra.Designer.Component.Trackers
 				return -1;
 			int i = base.Add(tracker);
 			_Host.Invalidate(RenderingSurfaceEnum.TrackerSurface);
+			ShowProperties();
 			return i;
 		}
 
@@ -52,6 +53,19 @@ namespace RenbeTra.Designer.Component.Trackers
 			SelectedItems.Remove(tracker);
 			base.Remove(tracker);
 			_Host.Invalidate(RenderingSurfaceEnum.TrackerSurface);
+			ShowProperties();
+		}
+
+		/// <summary>
+		/// The trackers follow the selection, so every change hands the property bags of the
+		/// selected designers to the host.
+		/// </summary>
+		private void ShowProperties()
+		{
+			ArrayList bags = new ArrayList();
+			foreach (Tracker tracker in this)
+				bags.Add(tracker.ShapeDesigner.PropertyBag);
+			_Host.ShowProperty(bags);
 		}
 
 		public void RemoveFor(ShapeDesigner shapeDesigner)
