@@ -89,6 +89,30 @@ namespace RenbeTra.ObjectModel
 		}
 
 		/// <summary>
+		/// Changed when the diagram itself, its shape list (shapes added or removed) or one of its
+		/// shapes (moved, resized, retitled) is; clearing it clears the list's and the shapes' flags.
+		/// </summary>
+		public override bool IsDirty
+		{
+			get
+			{
+				if (base.IsDirty || _Model.ShapeList.IsDirty)
+					return true;
+				foreach (ItemBase shape in _Model.ShapeList)
+					if (shape.IsDirty)
+						return true;
+				return false;
+			}
+			set
+			{
+				base.IsDirty = _Model.ShapeList.IsDirty = value;
+				if (!value)
+					foreach (ItemBase shape in _Model.ShapeList)
+						shape.IsDirty = false;
+			}
+		}
+
+		/// <summary>
 		/// The model is created and listened to before IsDirty is reset, so any change raised while
 		/// building it does not leave a new diagram marked unsaved.
 		/// </summary>

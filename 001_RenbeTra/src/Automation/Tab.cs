@@ -26,6 +26,21 @@ namespace RenbeTra.Automation
 		{
 			_Name = name;
 			_Diagram = diagram;
+			_Diagram.OnChange += new ItemChangeHandler(Diagram_OnChange);
+		}
+
+		/// <summary>
+		/// A renamed diagram renames its tab, which reports the change, as long as the tab is in
+		/// its collection; a closed tab is left as it was.
+		/// </summary>
+		private void Diagram_OnChange(ItemBase item, string changeType)
+		{
+			TabCollection tabs = Parent as TabCollection;
+			if (item == _Diagram && _Name != _Diagram.Name && tabs != null && tabs.Contains(this))
+			{
+				_Name = _Diagram.Name;
+				NotifyChange(changeType);
+			}
 		}
 	}
 }

@@ -173,6 +173,8 @@ namespace RenbeTra.Automation
 			}
 			_Project.Path = fileName;
 			_Project.IsDirty = false;
+			foreach (Diagram diagram in _Project.Diagrams)
+				diagram.IsDirty = false;
 			if (OnOpenFile != null)
 				OnOpenFile(fileName);
 			// Loading marked the project changed; this tells the windows it is clean again.

@@ -548,8 +548,15 @@ namespace RenbeTra.UI
 		
 		}
 
+		/// <summary>
+		/// A document the user closed drops its tab and its designer, so reopening the diagram
+		/// builds them anew.
+		/// </summary>
 		private void newDoc_Closed(object sender, EventArgs e)
 		{
+			TD.SandDock.DockControl dock = (TD.SandDock.DockControl)sender;
+			RenbeTra.Automation._Application.Tabs.Remove(FindTabForDock(dock));
+			dock.Dispose();
 		}
 
 		private void newDoc_Closing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -665,7 +665,7 @@ namespace RenbeTra.UI
 		{
 			DiagramNode dNode = this.GetDiagramNode(diagram);
 				
-			this.treSolution.Nodes.Remove(dNode);
+			dNode.Remove();
 		}
 
 		/// <summary>
@@ -700,7 +700,8 @@ namespace RenbeTra.UI
 		}
 
 		/// <summary>
-		/// Needs a selected node; label editing stays enabled after the first rename.
+		/// Needs a selected node; label editing is turned off again when the edit ends, so a click
+		/// or double-click on a selected node does not start another edit.
 		/// </summary>
 		private void RenameItem()
 		{
@@ -811,6 +812,7 @@ namespace RenbeTra.UI
 		/// </summary>
 		private void treSolution_AfterLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
+			this.treSolution.LabelEdit = false;
 			if (e.Label == null)
 				return;
 
