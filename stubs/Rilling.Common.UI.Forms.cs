@@ -79,7 +79,8 @@ namespace Rilling.Common.UI.Forms
 		public int AnchorOffset { get; set; }
 
 		/// <summary>
-		/// Places the balloon at the screen point by AnchorQuadrant and AnchorOffset, then shows it.
+		/// Places the balloon at the screen point by AnchorQuadrant and AnchorOffset, then shows and
+		/// activates it.
 		/// </summary>
 		public void Show(Point anchor)
 		{
@@ -93,6 +94,9 @@ namespace Rilling.Common.UI.Forms
 				y -= Height;
 			Location = new Point(x, y);
 			Show();
+			// Shown as on Windows, active: Mono's Show leaves the new borderless form inactive,
+			// so it would never raise Deactivate.
+			Activate();
 		}
 
 		/// <summary>

@@ -29,7 +29,9 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
             DiagramDetectorBase diagramDetector =
                 DiagramDetectorFactory.CreateDiagramDetector(_Diagram, _Host);
             // detector detects shapes for current ink 
-            diagramDetector.DetectShapes(ink);
+            // (a diagram type without a detector, collaboration, gets null)
+            if (diagramDetector != null)
+                diagramDetector.DetectShapes(ink);
 
         }
     }

@@ -571,10 +571,10 @@ namespace RenbeTra.UI
 		}
 		public void BuildDiagramFromXml(string fullXml)
 		{
-			// The shape list is emptied before parsing, so XML that LoadXml rejects throws and
-			// leaves the diagram empty.
-			Tab.Diagram.Model.ShapeList.Clear();
-
+			// The shapes are added to those in the model: a paste adds the copied shapes, and an
+			// undo or redo empties the list itself before it rebuilds (DiagramStateHelper). Only
+			// the shapes are read, so the name and flags of the diagram the XML came from (a paste
+			// from another diagram) are not taken over.
 		
 			XmlDocument xDom = new XmlDocument () ;
 			xDom.LoadXml(fullXml);
@@ -582,7 +582,7 @@ namespace RenbeTra.UI
 
 			XmlPersist xPersist = new XmlPersist();
 
-			xPersist.ConvertXmlToDiagram(Tab.Diagram , xDom.DocumentElement );
+			xPersist.CreateShapesFromXml(Tab.Diagram.Model , xDom.DocumentElement.ChildNodes , false );
 
 			_Host.Refresh() ;
 		}

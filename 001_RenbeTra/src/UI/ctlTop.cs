@@ -826,6 +826,10 @@ namespace RenbeTra.UI
             _StandardToolBar.Items.Add(toolbarItemRedo);
             btnRedoAction.Activate += new EventHandler(ToolbarButtonActivate);
 
+            RenbeTra.Automation.ToolBarItem toolbarItemDelete = _StandardToolBar.Items.New("Delete", string.Empty, this.btnDelete);
+            _StandardToolBar.Items.Add(toolbarItemDelete);
+            btnDelete.Activate += new EventHandler(ToolbarButtonActivate);
+
 
             // These handlers are attached to the toolbar, not to each item. Each handler filters
             // for ToolBarItem itself.
@@ -861,9 +865,9 @@ namespace RenbeTra.UI
             }
         }
         /// <summary>
-        /// Maps a Standard button to its model item and raises that item's Click. btnDelete has no
-        /// branch and no model item, so it does nothing here. Cut, Copy, Paste, Undo and Redo items
-        /// get no OnClick handler in this class, so their clicks run only what other code attaches.
+        /// Maps a Standard button to its model item and raises that item's Click. Cut, Copy, Paste,
+        /// Undo, Redo and Delete items get no OnClick handler in this class, so their clicks run
+        /// only what other code attaches.
         /// </summary>
         private void ProcessButtonClick(ButtonItem button)
         {
@@ -885,6 +889,8 @@ namespace RenbeTra.UI
                 _StandardToolBar.Items.FindByTag(btnUndoAction).Click(this.btnUndoAction);
             else if (button == btnRedoAction)
                 _StandardToolBar.Items.FindByTag(btnRedoAction).Click(this.btnRedoAction);
+            else if (button == btnDelete)
+                _StandardToolBar.Items.FindByTag(btnDelete).Click(this.btnDelete);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace RenbeTra.Designer.Component.Editors {
     public virtual System.Windows.Forms.Form ShowEditor(Control target, Point pt) {
       Point newLocation = new Point(pt.X, pt.Y);
       if((newLocation.Y + this.DesktopBounds.Height) > Screen.PrimaryScreen.Bounds.Height)
-        newLocation.Offset(0, -(Screen.PrimaryScreen.Bounds.Bottom - newLocation.Y + this.DesktopBounds.Height));
+        newLocation.Offset(0, -(newLocation.Y + this.DesktopBounds.Height - Screen.PrimaryScreen.Bounds.Bottom));
       if(newLocation.Y < 0)
         newLocation.Y = 0;
 

@@ -45,7 +45,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram
                               new Point(titleTabRect.Right, titleTabRect.Bottom),
                               new Point(bounds.Right, titleTabRect.Bottom),
                               new Point(bounds.Right, bounds.Bottom),
-                              new Point(bounds.Left, titleTabRect.Bottom),
+                              new Point(bounds.Left, bounds.Bottom),
                               };
 
             // Draw the tab

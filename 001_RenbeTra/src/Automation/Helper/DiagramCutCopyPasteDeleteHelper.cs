@@ -17,6 +17,7 @@ namespace RenbeTra.Automation.Helper
 		private ToolBarItem _CutButton;
 		private ToolBarItem _CopyButton;
 		private ToolBarItem _PasteButton;
+		private ToolBarItem _DeleteButton;
 
 		public DiagramCutCopyPasteDeleteHelper(Diagram diagram)
 		{
@@ -45,6 +46,7 @@ namespace RenbeTra.Automation.Helper
 			_CutButton.OnClick -= new ToolBarItemClickHandler(_CutButton_OnClick);
 			_CopyButton.OnClick -= new ToolBarItemClickHandler(_CopyButton_OnClick);
 			_PasteButton.OnClick -= new ToolBarItemClickHandler(_PasteButton_OnClick);
+			_DeleteButton.OnClick -= new ToolBarItemClickHandler(_DeleteButton_OnClick);
 
 		}
 
@@ -73,18 +75,22 @@ namespace RenbeTra.Automation.Helper
 			_PasteButton = _Application.ToolBars["Standard"].Items["Paste"];
 			_PasteButton.OnClick += new ToolBarItemClickHandler(_PasteButton_OnClick);
 
+			_DeleteButton = _Application.ToolBars["Standard"].Items["Delete"];
+			_DeleteButton.OnClick += new ToolBarItemClickHandler(_DeleteButton_OnClick);
+
 
 		}
 
 
-		private void _CutMenu_OnClick(MenuItem item, object source) { Cut(); }
-		private void _CopyMenu_OnClick(MenuItem item, object source) { Copy(); }
-		private void _PasteMenu_OnClick(MenuItem item, object source) { Paste(); }
-		private void _DeleteMenu_OnClick(MenuItem item, object source) { Delete(); }
+		private void _CutMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) Cut(); }
+		private void _CopyMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) Copy(); }
+		private void _PasteMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) Paste(); }
+		private void _DeleteMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) Delete(); }
 
-		private void _CutButton_OnClick(ToolBarItem item, object source) { Cut(); }
-		private void _CopyButton_OnClick(ToolBarItem item, object source) { Copy(); }
-		private void _PasteButton_OnClick(ToolBarItem item, object source) { Paste(); }
+		private void _CutButton_OnClick(ToolBarItem item, object source) { if (_Diagram.Selected) Cut(); }
+		private void _CopyButton_OnClick(ToolBarItem item, object source) { if (_Diagram.Selected) Copy(); }
+		private void _PasteButton_OnClick(ToolBarItem item, object source) { if (_Diagram.Selected) Paste(); }
+		private void _DeleteButton_OnClick(ToolBarItem item, object source) { if (_Diagram.Selected) Delete(); }
 
 		private void Cut()
 		{

@@ -124,9 +124,9 @@ namespace RenbeTra.Automation.Helper
 			_SelectSimilarMenu.OnClick -= new MenuItemClickHandler(_SelectSimilarMenu_OnClick);
 		}
 
-		private void _SelectAllMenu_OnClick(MenuItem item, object source) { SelectAll(); }
-		private void _SelectConnectedMenu_OnClick(MenuItem item, object source) { SelectConnected(); }
-		private void _SelectSimilarMenu_OnClick(MenuItem item, object source) { SelectSimilar(); }
+		private void _SelectAllMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) SelectAll(); }
+		private void _SelectConnectedMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) SelectConnected(); }
+		private void _SelectSimilarMenu_OnClick(MenuItem item, object source) { if (_Diagram.Selected) SelectSimilar(); }
 
 		private void SelectAll()
 		{

@@ -1,0 +1,148 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using RenbeTra.Automation;
+using RenbeTra.Automation.Helper;
+using RenbeTra.ObjectModel;
+using RenbeTra.ObjectModel.Base;
+using RenbeTra.ObjectModel.Builders;
+using RenbeTra.ObjectModel.UseCaseDiagram;
+using RenbeTra.UI;
+using Xunit;
+
+namespace RenbeTra.Tests
+{
+    // A use case diagram in its ctlDesigner on a shown form, edited through the Edit menu items of
+    // _Application as ctlTop registers them; the designer starts the diagram's DiagramActionHelper.
+    [Collection("Application")]
+    public class EditingTests : IDisposable
+    {
+        private readonly Form _form = new Form { ClientSize = new Size(800, 600) };
+        private readonly Automation.Menu _edit;
+        private readonly Automation.ToolBar _standard;
+        private readonly ToolBox _box;
+        private readonly Diagram _diagram = new Project("p").Diagrams.New(DiagramTypeEnum.UseCase, "d");
+
+        public EditingTests()
+        {
+            DesignerMapLoader.LoadDesignerMap();
+            _edit = _Application.Menu.New("Edit", string.Empty, null, null);
+            foreach (string name in new[] { "Copy", "Paste", "Cut", "Delete", "Redo", "Undo", "SelectAll", "SelectConnected", "SelectSimilar" })
+                _edit.Items.Add(_edit.Items.New(name, name, string.Empty, null, null));
+            _Application.Menu.Add(_edit);
+            _standard = _Application.ToolBars.New("Standard");
+            foreach (string name in new[] { "Cut", "Copy", "Paste", "Undo", "Redo", "Delete" })
+                _standard.Items.Add(_standard.Items.New(name, string.Empty, null));
+            _Application.ToolBars.Add(_standard);
+            _box = _Application.ToolBoxes.New("Use case", string.Empty, DiagramTypeEnum.UseCase);
+            _Application.ToolBoxes.Add(_box);
+            _box.Selected = true;
+            _box.Items[0].Selected = true;
+
+            _diagram.Selected = true;
+            ctlDesigner designer = new ctlDesigner(_Application.Tabs.New("d", _diagram)) { Dock = DockStyle.Fill };
+            _form.Controls.Add(designer);
+            _form.Show();
+            designer.Initialize();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+            _Application.Menu.RemoveAt(_Application.Menu.IndexOf(_edit));
+            _Application.ToolBars.Remove(_standard);
+            _Application.ToolBoxes.Remove(_box);
+        }
+
+        private void Click(string name) => _edit.Items[name].Click(null);
+
+        private Shape[] Shapes() => _diagram.Model.ShapeList.Cast<Shape>().ToArray();
+
+        private SymbolShape Add(Type type, int x, int y, string title)
+        {
+            SymbolShape symbol = SymbolBuilder.Build(_diagram.Model, type, x, y);
+            symbol.Title = title;
+            return symbol;
+        }
+
+        private ConnectorShape Connect(SymbolShape from, SymbolShape to) =>
+            ConnectorBuilder.Build(_diagram.Model, typeof(ActorUseCaseConnector), from, to, from.X, from.Y, to.X, to.Y);
+
+        [Fact]
+        public void UndoThenRedoOfAnAddedSymbolRestoresEachState()
+        {
+            _diagram.Model.BeginUpdate("Use Case");
+            Add(typeof(UseCaseSymbol), 40, 50, "Pay");
+            _diagram.Model.EndUpdate();
+            Assert.Equal(("Undo Use Case", true, false), (_edit.Items["Undo"].Title, _edit.Items["Undo"].Enabled, _edit.Items["Redo"].Enabled));
+
+            Click("Undo");
+            Assert.Empty(Shapes());
+            Assert.Equal(("Redo Use Case", true, false), (_edit.Items["Redo"].Title, _edit.Items["Redo"].Enabled, _edit.Items["Undo"].Enabled));
+
+            Click("Redo");
+            UseCaseSymbol back = Assert.IsType<UseCaseSymbol>(Assert.Single(Shapes()));
+            Assert.Equal(("Pay", 40, 50), (back.Title, back.X, back.Y));
+            Assert.False(_edit.Items["Redo"].Enabled);
+        }
+
+        [Fact]
+        public void CutThenPasteMovesTheSelectedSymbolsAndTheConnectorBetweenThem()
+        {
+            SymbolShape actor = Add(typeof(ActorSymbol), 40, 40, "Customer");
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 300, 60, "Pay");
+            Connect(actor, pay).Selected = true;
+            Add(typeof(UseCaseSymbol), 300, 300, "Ship");
+            actor.Selected = pay.Selected = true;
+
+            Click("Cut");
+            Assert.Equal(new[] { "Ship" }, Shapes().Select(s => s.Title));
+
+            Click("Paste");
+            ActorUseCaseConnector link = Assert.Single(Shapes().OfType<ActorUseCaseConnector>());
+            Assert.Equal(("Customer", "Pay"), (link.StartAnchor.Shape.Title, link.EndAnchor.Shape.Title));
+            Assert.Equal(new[] { "Customer", "Pay", "Ship" }, Shapes().OfType<SymbolShape>().Select(s => s.Title).OrderBy(t => t));
+        }
+
+        [Fact]
+        public void DeleteRemovesTheSelection()
+        {
+            SymbolShape actor = Add(typeof(ActorSymbol), 40, 40, "Customer");
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 300, 60, "Pay");
+            Connect(actor, pay);
+            pay.Selected = true;
+
+            Click("Delete");
+            Assert.Same(actor, Assert.Single(Shapes()));
+        }
+
+        [Fact]
+        public void SelectSimilarSelectsTheShapesOfTheSelectedShapesType()
+        {
+            SymbolShape actor = Add(typeof(ActorSymbol), 40, 40, "Customer");
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 300, 60, "Pay");
+            SymbolShape ship = Add(typeof(UseCaseSymbol), 300, 300, "Ship");
+            pay.Selected = true;
+
+            Click("SelectSimilar");
+            Assert.Equal((false, true, true), (actor.Selected, pay.Selected, ship.Selected));
+        }
+
+        [Fact]
+        public void SelectConnectedSelectsTheSymbolsConnectedToTheSelectedOne()
+        {
+            SymbolShape actor = Add(typeof(ActorSymbol), 40, 40, "Customer");
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 300, 60, "Pay");
+            SymbolShape ship = Add(typeof(UseCaseSymbol), 300, 300, "Ship");
+            SymbolShape track = Add(typeof(UseCaseSymbol), 600, 60, "Track");
+            Connect(actor, pay);
+            Connect(actor, ship);
+            actor.Selected = true;
+
+            Click("SelectConnected");
+            Assert.Equal((true, true, true, false), (actor.Selected, pay.Selected, ship.Selected, track.Selected));
+        }
+    }
+}
