@@ -14,7 +14,7 @@ namespace RenbeTra.Tests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -44,8 +44,7 @@ namespace RenbeTra.Tests
             return client;
         }
 
-        // A server-side connection gets its receive handler just before the client joins the pool; a
-        // packet that arrives earlier is lost, so packets are sent once the client is in the pool.
+        // Packets are sent once the server has taken the clients into its pool.
         private static void WaitForClients(CollaboratorServer server, int count)
         {
             DateTime deadline = DateTime.Now + Wait;

@@ -254,6 +254,7 @@ namespace RenbeTra.Automation
 			_Quitting = true;
 			try
 			{
+				_PluginManager.Unload();
 				if (OnQuit != null)
 					OnQuit();
 			}
@@ -305,6 +306,12 @@ namespace RenbeTra.Automation
 		{
 			if (OnShowStatus != null)
 				OnShowStatus(panelNo, text);
+		}
+
+		public static void Notify(string message, string title)
+		{
+			if (OnNotify != null)
+				OnNotify(message, title);
 		}
 
 		public static void ShowProperties(ArrayList objects, bool forceShow)

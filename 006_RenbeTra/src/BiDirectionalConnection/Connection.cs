@@ -49,9 +49,9 @@ namespace BiDirectionalConnection
 		public IAsyncResult BeginSendMessage(HttpMessage request)
 		{
 			request.CorrelationID = Guid.NewGuid().ToString();
-			request.Send(_stream);
 			IAsyncResult async = new HttpAsyncResult();
 			_table[request.CorrelationID] = async;
+			request.Send(_stream);
 			return async;
 		}
 
@@ -94,12 +94,12 @@ namespace BiDirectionalConnection
 					response.CorrelationID = request.CorrelationID;
 					response.Send(_stream);
 				}
-				_WorkerThread = null;
 			}
 			catch (Exception e)
 			{
 				Debug.WriteLine(e.Message);
 			}
+			_WorkerThread = null;
 		}
 
 		public void ThreadProc()

@@ -76,9 +76,12 @@ namespace BiDirectionalConnection
 			messageBuilder.Append("\r\n");
 
 			byte[] buffer = Encoding.UTF8.GetBytes(messageBuilder.ToString());
-			stream.Write(buffer, 0, buffer.Length);
-			stream.Write(body, 0, body.Length);
-			stream.Flush();
+			lock (stream)
+			{
+				stream.Write(buffer, 0, buffer.Length);
+				stream.Write(body, 0, body.Length);
+				stream.Flush();
+			}
 		}
 
 		private void ThrowBadRequest()
@@ -108,6 +111,8 @@ namespace BiDirectionalConnection
 				}
 				while (nextByte != 13) // CR
 				{
+					if (nextByte == -1)
+						throw new IOException("The connection was closed.");
 					headerBytes.WriteByte((byte)nextByte);
 					nextByte = stream.ReadByte();
 				}

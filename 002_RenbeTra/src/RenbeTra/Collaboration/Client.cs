@@ -3,8 +3,6 @@ using Wildgrape.Aqua.Controls;
 using RenbeTra.Automation;
 using System.IO;
 using RenbeTra.Network.Framework;
-using RenbeTra.Network.Framework.CrossCutting;
-using RenbeTra.Network.Framework.SocketNetworking;
 using RenbeTra.Collaboration.Packets;
 
 namespace RenbeTra.Collaboration

@@ -158,8 +158,9 @@ namespace RenbeTra.Collaboration
 		private void OnClientClosed(CollaborationClient client, Exception x)
 		{
 			//Announce this client's departure to the collaborators.
+			_Server.ClientPool.Remove(client.UniqueId);
 			_OnParticipantRemoved(client.UniqueId, client.Name);
-			Broadcast(new PacketParticipantAdded(client.Name, client.UniqueId));
+			Broadcast(new PacketParticipantRemoved(client.Name, client.UniqueId));
 		}
 		/// <summary>
 		/// Returning false refuses the joinee; the add handler decides, and only accepted clients

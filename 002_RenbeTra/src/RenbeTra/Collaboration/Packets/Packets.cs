@@ -3,7 +3,6 @@ using System.Collections;
 using Wildgrape.Aqua.Controls;
 using BiDirectionalConnection;
 using RenbeTra.Network.Framework;
-using RenbeTra.Network.Framework.CrossCutting;
 
 namespace RenbeTra.Collaboration.Packets
 {

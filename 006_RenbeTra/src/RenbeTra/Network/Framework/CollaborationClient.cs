@@ -87,6 +87,7 @@ namespace RenbeTra.Network.Framework
 			_Channel = new HttpChannel(socket);
 			_Channel.OnDataReceive += OnReceive;
 			_Channel.OnChannelClosed += new ChannelClosedHandler(_Channel_OnOnChannelClosed);
+			_Channel.Start();
 		}
 		
 		private void _Channel_OnOnChannelClosed(HttpChannel channel, Exception x)

@@ -46,8 +46,11 @@ namespace RenbeTra.Network.Framework
 		{
 			_conn = new Connection(socket, new ProcessRequestDelegate(ProcessRequest), new ConnectionClosedDelegate(ConnectionClosedDelegate));
 			_Thread = new Thread(new ThreadStart( _conn.ThreadProc));
+		}
+
+		public void Start()
+		{
 			_Thread.Start();
-			System.Threading.Thread.Sleep(500);
 		}
 		
 		private void ConnectionClosedDelegate(Exception x)
