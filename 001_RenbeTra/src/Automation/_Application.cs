@@ -256,6 +256,7 @@ namespace RenbeTra.Automation
 			_Quitting = true;
 			try
 			{
+				_PluginManager.Unload();
 				if (OnQuit != null)
 					OnQuit();
 			}
@@ -307,6 +308,12 @@ namespace RenbeTra.Automation
 		{
 			if (OnShowStatus != null)
 				OnShowStatus(panelNo, text);
+		}
+
+		public static void Notify(string message, string title)
+		{
+			if (OnNotify != null)
+				OnNotify(message, title);
 		}
 
 		public static void ShowProperties(ArrayList objects, bool forceShow)
