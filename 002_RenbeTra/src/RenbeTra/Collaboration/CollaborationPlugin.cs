@@ -104,7 +104,7 @@ namespace RenbeTra.Collaboration
 
 		void InvalidData(string errorMessage)
 		{
-			_Application.ShowMessage(errorMessage, "Collaboration");
+			_UI.Post(delegate { _Application.ShowMessage(errorMessage, "Collaboration"); }, null);
 		}
 
 		void Status(string status)
