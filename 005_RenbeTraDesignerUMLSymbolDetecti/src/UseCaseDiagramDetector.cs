@@ -156,7 +156,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
             GeometricShape shape = GetGeometricShape(
                 GetAllPixelPoints(stroke, ink),
                 GetEnclosingRectangle(stroke, ink));
-            // for connector we expect Polyline
+            // for connector we expect Line
             if (shape.Shape == GeometricShapeEnum.Line) {
                 // trying to find start shape + end shape
                 SymbolShape Sshape = GetSymbolInPoint(stroke.GetPoint(0), ink);

@@ -171,10 +171,7 @@ namespace RenbeTra.Automation
 				ShowMessage(e.Message, "Open");
 				return false;
 			}
-			_Project.Path = fileName;
-			_Project.IsDirty = false;
-			foreach (Diagram diagram in _Project.Diagrams)
-				diagram.IsDirty = false;
+			MarkSaved(fileName);
 			if (OnOpenFile != null)
 				OnOpenFile(fileName);
 			// Loading marked the project changed; this tells the windows it is clean again.
@@ -356,14 +353,19 @@ namespace RenbeTra.Automation
 				ShowMessage(e.Message, "Save");
 				return false;
 			}
+			MarkSaved(fileName);
+			return true;
+		}
+
+		/// <summary>
+		/// The project is in the file: the path is kept and the project and its diagrams are clean.
+		/// </summary>
+		private static void MarkSaved(string fileName)
+		{
 			_Project.Path = fileName;
 			_Project.IsDirty = false;
 			foreach (Diagram diagram in _Project.Diagrams)
-			{
 				diagram.IsDirty = false;
-				diagram.Model.IsDirty = false;
-			}
-			return true;
 		}
 
 		/// <summary>

@@ -178,6 +178,8 @@ namespace BiDirectionalConnection
 			while (readBytes < ContentLength)
 			{
 				int nRead = stream.Read(buffer, 0, length - readBytes);
+				if (nRead == 0)
+					throw new IOException("The connection was closed.");
 				bodyStream.Write(buffer, 0, nRead);
 				readBytes += nRead;
 			}

@@ -71,7 +71,7 @@ namespace RenbeTra.Collaboration
 				diagram.Model.ShapeList.Clear();
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(packet.Data);
-				new XmlPersist().ConvertXmlToDiagram(diagram, doc.DocumentElement);
+				new XmlPersist().CreateShapesFromXml(diagram.Model, doc.DocumentElement.ChildNodes, false);
 				diagram.EndUpdate();
 			});
 		}

@@ -33,7 +33,7 @@ namespace RenbeTra.Designer.Component.Trackers.CustomTrackers
 		protected Rectangle _InnerRect;
 	
 		/// <summary>
-		/// SetBounds is abstract here; the derived body sets up the grip rectangles.
+		/// SetBounds sets up the grip rectangles.
 		/// </summary>
 		public SymbolResizer( Rectangle bounds, Tracker tracker ) : base( bounds, tracker)
 		{
