@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RenbeTra.Automation;
+using RenbeTra.Automation.Helper;
+using RenbeTra.Automation.Plugin;
 using RenbeTra.ObjectModel;
 using RenbeTra.ObjectModel.Base;
 using RenbeTra.ObjectModel.Builders;
@@ -108,7 +110,7 @@ namespace RenbeTra.Tests
         }
 
         [Fact]
-        public void QuitAsksAboutUnsavedChangesAndCancelKeepsTheProject()
+        public void NewOpenAndQuitAskAboutUnsavedChangesAndCancelKeepsTheProject()
         {
             AddDiagram("Ordering");
             bool quit = false;
@@ -117,6 +119,8 @@ namespace RenbeTra.Tests
             try
             {
                 _Answer = DialogResult.Cancel;
+                _Application.New();
+                _Application.Open();
                 Assert.False(_Application.Quit());
                 Assert.False(quit);
                 Assert.Equal(1, _Application.Project.Diagrams.Count);
@@ -124,12 +128,43 @@ namespace RenbeTra.Tests
                 _Answer = DialogResult.No;
                 Assert.True(_Application.Quit());
                 Assert.True(quit);
-                Assert.Equal(2, _Asked);
+                _Application.New();
+                Assert.Equal(0, _Application.Project.Diagrams.Count);
+                Assert.Equal(5, _Asked);
             }
             finally
             {
                 _Application.OnQuit -= onQuit;
             }
+        }
+
+        private class CountedPlugin : IPlugin
+        {
+            public static int Created, Loaded;
+            public CountedPlugin() { Created++; }
+            public void Load() { Loaded++; }
+            public void Unload() { }
+        }
+
+        [Fact]
+        public void LoadingPluginsSkipsADisabledEntry()
+        {
+            string path = WinFormsUtility.FullPath("Plugins.xml");
+            string shipped = File.ReadAllText(path);
+            string type = typeof(CountedPlugin).FullName + ", RenbeTra.Tests";
+            File.WriteAllText(path, "<plugins><plugin name=\"On\" enabled=\"true\" type=\"" + type + "\"/>"
+                + "<plugin name=\"Off\" enabled=\"false\" type=\"" + type + "\"/></plugins>");
+            try
+            {
+                PluginManager manager = new PluginManager();
+                manager.Init();
+                manager.Load();
+            }
+            finally
+            {
+                File.WriteAllText(path, shipped);
+            }
+            Assert.Equal((1, 1), (CountedPlugin.Created, CountedPlugin.Loaded));
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Xml;
 using RenbeTra.Automation;
 using RenbeTra.Collaboration;
 using RenbeTra.Collaboration.Packets;
+using RenbeTra.Designer.Component.Editors;
 using RenbeTra.Network.Framework;
 using RenbeTra.ObjectModel;
 using RenbeTra.ObjectModel.Builders;
@@ -30,6 +31,7 @@ namespace RenbeTra.Tests
         private readonly CollaborationClient _Bob;
         private readonly BlockingCollection<Packet> _HeardByBob = new BlockingCollection<Packet>();
         private readonly CountdownEvent _Joined = new CountdownEvent(2);
+        private readonly int _Port = NetworkTests.FreePort();
         private string _Removed;
 
         public CollaborationTests()
@@ -39,19 +41,18 @@ namespace RenbeTra.Tests
             _Diagram.Selected = true;
             SymbolBuilder.Build(_Diagram.Model, typeof(ActorSymbol), 30, 40);
 
-            _Host.OnParticipantAdd += (id, name) => { _Joined.Signal(); return true; };
+            _Host.OnParticipantAdd += (id, name) => { if (!_Joined.IsSet) _Joined.Signal(); return true; };
             _Host.OnParticipantRemoved += (id, name) => { _Removed = name; return true; };
             _Host.OnInvalidData += error => { };
             _Host.OnWorkStart += status => { };
             _Host.OnWorkEnd += status => { };
-            int port = NetworkTests.FreePort();
             // The host applies packets on the thread that starts it; this one runs no message loop.
             SynchronizationContext context = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(null);
-            _Host.Start(port, "Host");
+            _Host.Start(_Port, "Host");
             SynchronizationContext.SetSynchronizationContext(context);
-            _Alice = Join(port, "Alice", new BlockingCollection<Packet>());
-            _Bob = Join(port, "Bob", _HeardByBob);
+            _Alice = Join(_Port, "Alice", new BlockingCollection<Packet>());
+            _Bob = Join(_Port, "Bob", _HeardByBob);
 
             // A broadcast reaches the peers the host lists as participants.
             Assert.True(_Joined.Wait(Wait));
@@ -129,13 +130,45 @@ namespace RenbeTra.Tests
         }
 
         [Fact]
+        public void ATitleTypedInAShapeEditorIsSentToThePeers()
+        {
+            using (EditorBase editor = new EditorBase())
+            {
+                editor.Initialize(_Diagram.Model);
+                editor.SetShape(_Diagram.Model.ShapeList[0]);
+                editor.Controls.Find("inkTitle", true)[0].Text = "AnnThree";
+            }
+
+            PacketDiagramUpdateRequest update = HeardByBob<PacketDiagramUpdateRequest>();
+            Assert.Contains("AnnThree", update.Data);
+        }
+
+        [Fact]
         public void ADepartingPeerIsAnnouncedAsRemoved()
         {
-            _Alice.Dispose();
+            Client carol = new Client();
+            string left = null;
+            ManualResetEventSlim told = new ManualResetEventSlim();
+            carol.OnParticipantAdd += (id, name) => true;
+            carol.OnParticipantRemove += (id, name) => { left = name; told.Set(); return true; };
+            carol.OnParticipantListReceive += participants => { };
+            carol.OnWorkStart += status => { };
+            carol.OnWorkEnd += status => { };
+            carol.Start("127.0.0.1", _Port, "Carol");
+            try
+            {
+                _Alice.Dispose();
 
-            PacketParticipantRemoved removed = HeardByBob<PacketParticipantRemoved>();
-            Assert.Equal("Alice", removed.ParticipantName);
-            Assert.Equal("Alice", _Removed);
+                PacketParticipantRemoved removed = HeardByBob<PacketParticipantRemoved>();
+                Assert.Equal("Alice", removed.ParticipantName);
+                Assert.Equal("Alice", _Removed);
+                Assert.True(told.Wait(Wait));
+                Assert.Equal("Alice", left);
+            }
+            finally
+            {
+                carol.Stop();
+            }
         }
     }
 }

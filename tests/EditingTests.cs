@@ -103,7 +103,10 @@ namespace RenbeTra.Tests
             Click("Paste");
             ActorUseCaseConnector link = Assert.Single(Shapes().OfType<ActorUseCaseConnector>());
             Assert.Equal(("Customer", "Pay"), (link.StartAnchor.Shape.Title, link.EndAnchor.Shape.Title));
-            Assert.Equal(new[] { "Customer", "Pay", "Ship" }, Shapes().OfType<SymbolShape>().Select(s => s.Title).OrderBy(t => t));
+            SymbolShape[] symbols = Shapes().OfType<SymbolShape>().OrderBy(s => s.Title).ToArray();
+            Assert.Equal(new[] { "Customer", "Pay", "Ship" }, symbols.Select(s => s.Title));
+            // A paste lands beside where its shapes were copied from.
+            Assert.Equal(((70, 70), (330, 90)), ((symbols[0].X, symbols[0].Y), (symbols[1].X, symbols[1].Y)));
         }
 
         [Fact]

@@ -31,6 +31,13 @@ namespace RenbeTra.Tests
             Diagram classes = project.Diagrams.New(DiagramTypeEnum.Class, "Domain");
             SymbolShape order = SymbolBuilder.Build(classes.Model, typeof(ClassSymbol), 120, 140);
             order.Title = "Order";
+            InterfaceSymbol account = (InterfaceSymbol)SymbolBuilder.Build(classes.Model, typeof(InterfaceSymbol), 400, 140);
+            ClassMethod close = account.Methods.New();
+            close.Name = "close";
+            account.Methods.Add(close);
+            ConnectorShape association = ConnectorBuilder.Build(classes.Model, typeof(AssociationConnector), order, account, 150, 150, 400, 150);
+            ((AssociationAnchor)association.StartAnchor).Multiplicity = 1;
+            ((AssociationAnchor)association.EndAnchor).Multiplicity = int.MaxValue;
             project.Diagrams.Add(classes);
 
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xmu");
@@ -65,6 +72,10 @@ namespace RenbeTra.Tests
             Assert.Equal(DiagramTypeEnum.Class, classBack.Type);
             ClassSymbol orderBack = Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<ClassSymbol>());
             Assert.Equal(("Order", 120, 140), (orderBack.Title, orderBack.X, orderBack.Y));
+            InterfaceSymbol accountBack = Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<InterfaceSymbol>());
+            Assert.Equal("close", Assert.Single(accountBack.Methods.Cast<ClassMethod>()).Name);
+            AssociationConnector associationBack = Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<AssociationConnector>());
+            Assert.Equal((1, int.MaxValue), (((AssociationAnchor)associationBack.StartAnchor).Multiplicity, ((AssociationAnchor)associationBack.EndAnchor).Multiplicity));
         }
     }
 }

@@ -117,10 +117,12 @@ namespace RenbeTra.Automation
 
 		#region File commands
 		/// <summary>
-		/// Starts a fresh, empty project.
+		/// Starts a fresh, empty project, after asking to save unsaved changes.
 		/// </summary>
 		public static void New()
 		{
+			if (!SaveChanges())
+				return;
 			Reset();
 			if (OnNew != null)
 				OnNew();
@@ -143,10 +145,12 @@ namespace RenbeTra.Automation
 		}
 
 		/// <summary>
-		/// Asks for a file and opens it.
+		/// Asks to save unsaved changes, then for a file, and opens it.
 		/// </summary>
 		public static void Open()
 		{
+			if (!SaveChanges())
+				return;
 			string fileName = null;
 			if (OnShowFileOpenDialog != null)
 				fileName = OnShowFileOpenDialog();

@@ -198,12 +198,15 @@ namespace RenbeTra.Designer.Component.Editors {
 
     /// <summary>
     /// Only a real difference is written and notified, so setting Title from the shape does not
-    /// raise a change back into it.
+    /// raise a change back into it. The change is recorded on the model, so it can be undone and
+    /// reaches the peers of a collaboration session.
     /// </summary>
     protected virtual void UpdateTitle(string title) {
       if(this._Shape.Title != title) {
+        _Model.BeginUpdate("Title");
         this._Shape.Title = title;
         _Shape.NotifyChange("Title");        
+        _Model.EndUpdate();
       }
     }
 

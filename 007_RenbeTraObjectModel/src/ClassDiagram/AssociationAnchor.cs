@@ -1,5 +1,7 @@
 using System;
+using System.Xml;
 using RenbeTra.ObjectModel.Base;
+using RenbeTra.ObjectModel.Helper;
 
 namespace RenbeTra.ObjectModel.ClassDiagram
 {
@@ -38,5 +40,20 @@ namespace RenbeTra.ObjectModel.ClassDiagram
 		}
 
 		#endregion
+
+		public override bool ToXml(XmlElement element)
+		{
+			base.ToXml(element);
+			NodeHelper.AddTextElement(element.OwnerDocument, element, "multiplicity", XmlConvert.ToString(_Multiplicity));
+			NodeHelper.AddTextElement(element.OwnerDocument, element, "type", _Type.ToString());
+			return true;
+		}
+
+		public override bool FromXml(XmlElement element)
+		{
+			_Multiplicity = XmlConvert.ToInt32(NodeHelper.GetTextElement(element, "multiplicity").InnerText);
+			_Type = (ClassDiagramAnchorTypeEnum)Enum.Parse(typeof(ClassDiagramAnchorTypeEnum), NodeHelper.GetTextElement(element, "type").InnerText);
+			return base.FromXml(element);
+		}
 	}
 }

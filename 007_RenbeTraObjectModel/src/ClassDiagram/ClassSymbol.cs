@@ -52,13 +52,20 @@ namespace RenbeTra.ObjectModel.ClassDiagram
 		{
 			//Title is a attribute, so we need to ask the parent to save the title.
 			base.ToXml(element);
+			return MembersToXml(element, Methods, Properties);
+		}
 
+		/// <summary>
+		/// Writes the methods and then the properties; InterfaceSymbol saves its members here too.
+		/// </summary>
+		internal static bool MembersToXml(XmlElement element, MethodCollection methods, PropertyCollection properties)
+		{
 			//Method
 			string methodNodeName = ObjectXmlMap.GetNodeName(typeof(ClassMethod));
 			string propertyNodeName = ObjectXmlMap.GetNodeName(typeof(ClassProperty));
 			
 			XmlElement methodElement;
-			foreach (ClassMethod method in this.Methods)
+			foreach (ClassMethod method in methods)
 			{
 				methodElement = element.OwnerDocument.CreateElement(methodNodeName);
 				element.AppendChild(methodElement);
@@ -67,7 +74,7 @@ namespace RenbeTra.ObjectModel.ClassDiagram
 
 			//Property
 			XmlElement propertyElement;
-			foreach (ClassProperty property in this.Properties)
+			foreach (ClassProperty property in properties)
 			{
 				propertyElement = element.OwnerDocument.CreateElement(propertyNodeName);
 				element.AppendChild(propertyElement);
@@ -80,7 +87,11 @@ namespace RenbeTra.ObjectModel.ClassDiagram
 		public override bool FromXml(XmlElement element)
 		{
 			base.FromXml (element);
+			return MembersFromXml(element, Methods, Properties);
+		}
 
+		internal static bool MembersFromXml(XmlElement element, MethodCollection methods, PropertyCollection properties)
+		{
 			//Method
 			string methodNodeName = ObjectXmlMap.GetNodeName(typeof(ClassMethod));
 			string propertyNodeName = ObjectXmlMap.GetNodeName(typeof(ClassProperty));
@@ -99,16 +110,16 @@ namespace RenbeTra.ObjectModel.ClassDiagram
 					{
 						// Each method or property is filled from XML before it is added, so the
 						// add event sees the loaded values.
-						method = Methods.New();
+						method = methods.New();
 						method.FromXml(child);
-						Methods.Add(method);
+						methods.Add(method);
 					}
 					else
 						if (child.Name == propertyNodeName)
 					{
-						property = Properties.New();
+						property = properties.New();
 						property.FromXml(child);
-						Properties.Add(property);
+						properties.Add(property);
 					}
 				}
 			}

@@ -1,3 +1,4 @@
+using System.Xml;
 using RenbeTra.ObjectModel.Base;
 
 namespace RenbeTra.ObjectModel.ClassDiagram
@@ -19,6 +20,21 @@ namespace RenbeTra.ObjectModel.ClassDiagram
         {
             Methods=new MethodCollection(parent);
             Properties=new PropertyCollection(parent);
+        }
+
+        /// <summary>
+        /// The members are saved and loaded as a class's are.
+        /// </summary>
+        public override bool ToXml(XmlElement element)
+        {
+            base.ToXml(element);
+            return ClassSymbol.MembersToXml(element, Methods, Properties);
+        }
+
+        public override bool FromXml(XmlElement element)
+        {
+            base.FromXml(element);
+            return ClassSymbol.MembersFromXml(element, Methods, Properties);
         }
     }
 }

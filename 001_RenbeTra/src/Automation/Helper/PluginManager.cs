@@ -73,9 +73,12 @@ namespace RenbeTra.Automation.Helper
 				string enabled = xmlnode.GetAttribute(ENABLED_ATTRIBUTE);
 				string type = xmlnode.GetAttribute(TYPE_ATTRIBUTE);
 				PluginInstance plugin = new PluginInstance(name, type, Convert.ToBoolean(enabled));
-				Type t = Type.GetType(type);
-				IPlugin p = (IPlugin)Activator.CreateInstance(t);
-				plugin.Plugin = p;
+				if (plugin.Enabled)
+				{
+					Type t = Type.GetType(type);
+					IPlugin p = (IPlugin)Activator.CreateInstance(t);
+					plugin.Plugin = p;
+				}
 				_Plugins.Add(plugin);
 			}
 		}

@@ -177,7 +177,7 @@ namespace RenbeTra.Collaboration
 		{
 			Packet packet;
 			PacketParticipantRemoved request = requestPacket as PacketParticipantRemoved;
-			OnParticipantRemove(request.ParticipantName, request.ParticipantID);
+			OnParticipantRemove(request.ParticipantID, request.ParticipantName);
 			packet = new GenericSuccessPacket();
 			
 			return packet;		

@@ -31,7 +31,13 @@ namespace RenbeTra.Automation.Command.ConcreteCommand.DiagramCommands
 				DiagramTypeEnum type = DiagramNodeFactory.GetDiagramType(nodeType.Name);
 				if (dcd.Diagram.Type == type)
 				{
+					ShapeList list = dcd.Diagram.Model.ShapeList;
+					int count = list.Count;
 					dcd.Diagram.BuildDiagram(doc.DocumentElement.InnerXml);
+					ArrayList shapes = new ArrayList();
+					for (int i = count; i < list.Count; i++)
+						shapes.Add(list[i]);
+					AdjustPosition(shapes, DELTA_X, DELTA_Y);
 				}
 			}
 
