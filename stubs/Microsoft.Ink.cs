@@ -50,8 +50,6 @@ namespace Microsoft.Ink
 		public InkOverlay(IntPtr handle)
 		{
 			_Control = Control.FromHandle(handle);
-			if (_Control == null)
-				throw new ArgumentException("No control owns this window handle.", "handle");
 			Handle = handle;
 			Ink = new Ink(_Control);
 			Renderer = new Renderer();
@@ -207,8 +205,6 @@ namespace Microsoft.Ink
 		/// <summary>Adds a stroke through the given ink-space points and shows it.</summary>
 		public Stroke CreateStroke(Point[] points)
 		{
-			if (points == null || points.Length == 0)
-				throw new ArgumentException("A stroke needs at least one point.", "points");
 			Stroke stroke = new Stroke(points);
 			_Strokes.Add(stroke);
 			Invalidate();

@@ -1,6 +1,6 @@
 // Stand-in for the Rilling.Common.UI.Forms library (balloon pop-up forms): a borderless form shown
-// with one corner at a screen point, optionally with a drop shadow, that tells subclasses when it is
-// hidden. The shape editors (EditorBase, MethodEditor) derive from it.
+// with one corner at a screen point, optionally with the system's drop shadow, that tells subclasses
+// when it is hidden. The shape editors (EditorBase, MethodEditor) derive from it.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -26,11 +26,9 @@ namespace Rilling.Common.UI.Forms
 	public class BalloonWindow : Form
 	{
 		const int CS_DROPSHADOW = 0x20000;
-		const int ShadowDepth = 5;
 
 		bool shadow = true;
 		bool closing;
-		ShadowWindow shadowWindow;
 
 		public BalloonWindow()
 		{
@@ -42,21 +40,13 @@ namespace Rilling.Common.UI.Forms
 		}
 
 		/// <summary>
-		/// Whether a drop shadow is shown at the right and bottom of the balloon.
+		/// Whether the window asks the system for a drop shadow when its handle is created.
 		/// </summary>
 		[DefaultValue(true)]
 		public bool Shadow
 		{
 			get { return shadow; }
-			set
-			{
-				if (shadow == value)
-					return;
-				shadow = value;
-				if (IsHandleCreated)
-					RecreateHandle();
-				UpdateShadow(Visible);
-			}
+			set { shadow = value; }
 		}
 
 		/// <summary>
@@ -122,14 +112,8 @@ namespace Rilling.Common.UI.Forms
 		{
 			bool wasVisible = Visible;
 			if (value)
-			{
 				closing = false;
-				// The shadow goes up first so that the balloon comes out above it.
-				UpdateShadow(true);
-			}
 			base.SetVisibleCore(value);
-			if (!value)
-				UpdateShadow(false);
 			if (wasVisible && !value && !closing && !Disposing && !IsDisposed)
 				OnHide();
 		}
@@ -138,8 +122,6 @@ namespace Rilling.Common.UI.Forms
 		{
 			base.OnFormClosing(e);
 			closing = !e.Cancel;
-			if (closing)
-				UpdateShadow(false);
 		}
 
 		/// <summary>
@@ -153,67 +135,10 @@ namespace Rilling.Common.UI.Forms
 			base.OnDeactivate(e);
 		}
 
-		protected override void OnLocationChanged(EventArgs e)
-		{
-			base.OnLocationChanged(e);
-			UpdateShadow(Visible);
-		}
-
-		protected override void OnSizeChanged(EventArgs e)
-		{
-			base.OnSizeChanged(e);
-			UpdateShadow(Visible);
-		}
-
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
 			ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && shadowWindow != null)
-			{
-				shadowWindow.Dispose();
-				shadowWindow = null;
-			}
-			base.Dispose(disposing);
-		}
-
-		/// <summary>
-		/// Where the system draws no class drop shadow (Mono), a plain dark window behind the
-		/// balloon, offset to the bottom right, stands for it while the balloon is shown.
-		/// </summary>
-		void UpdateShadow(bool show)
-		{
-			if (!show || !shadow || Disposing || IsDisposed || Type.GetType("Mono.Runtime") == null)
-			{
-				if (shadowWindow != null)
-					shadowWindow.Hide();
-				return;
-			}
-			if (shadowWindow == null)
-				shadowWindow = new ShadowWindow();
-			shadowWindow.Bounds = new Rectangle(Left + ShadowDepth, Top + ShadowDepth, Width, Height);
-			shadowWindow.Show();
-		}
-
-		class ShadowWindow : Form
-		{
-			public ShadowWindow()
-			{
-				FormBorderStyle = FormBorderStyle.None;
-				StartPosition = FormStartPosition.Manual;
-				ShowInTaskbar = false;
-				BackColor = Color.DimGray;
-				Opacity = 0.5;
-			}
-
-			protected override bool ShowWithoutActivation
-			{
-				get { return true; }
-			}
 		}
 	}
 }

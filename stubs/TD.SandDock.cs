@@ -320,26 +320,13 @@ namespace TD.SandDock
 	}
 
 	/// <summary>
-	/// A strip of docks along one side of its parent (set Dock), laid out by its LayoutSystem;
-	/// its inner edge can be dragged to resize it. Hides itself when its last dock closes.
+	/// A strip of docks along one side of its parent (set Dock), laid out by its LayoutSystem.
+	/// Hides itself when its last dock closes.
 	/// </summary>
 	public class DockContainer : Control
 	{
 		private SandDockManager manager;
 		private LayoutSystemBase layoutSystem;
-		private readonly Panel grip;
-		private Point dragStart;
-		private Size sizeAtDragStart;
-
-		public DockContainer()
-		{
-			grip = new Panel();
-			grip.Size = new Size(4, 4);
-			grip.Visible = false;
-			grip.MouseDown += Grip_MouseDown;
-			grip.MouseMove += Grip_MouseMove;
-			Controls.Add(grip);
-		}
 
 		public Guid Guid { get; set; }
 
@@ -419,29 +406,6 @@ namespace TD.SandDock
 			Visible = layoutSystem != null && layoutSystem.HasDocks;
 		}
 
-		protected override void OnDockChanged(EventArgs e)
-		{
-			base.OnDockChanged(e);
-			switch (Dock)
-			{
-				case DockStyle.Left:
-					grip.Dock = DockStyle.Right;
-					break;
-				case DockStyle.Right:
-					grip.Dock = DockStyle.Left;
-					break;
-				case DockStyle.Top:
-					grip.Dock = DockStyle.Bottom;
-					break;
-				case DockStyle.Bottom:
-					grip.Dock = DockStyle.Top;
-					break;
-			}
-			bool side = Dock != DockStyle.Fill && Dock != DockStyle.None;
-			grip.Visible = side;
-			grip.Cursor = Dock == DockStyle.Left || Dock == DockStyle.Right ? Cursors.VSplit : Cursors.HSplit;
-		}
-
 		private void AdoptDocks()
 		{
 			if (manager == null)
@@ -453,38 +417,6 @@ namespace TD.SandDock
 			foreach (DockControl dock in list)
 			{
 				dock.Manager = manager;
-			}
-		}
-
-		private void Grip_MouseDown(object sender, MouseEventArgs e)
-		{
-			dragStart = Control.MousePosition;
-			sizeAtDragStart = Size;
-		}
-
-		private void Grip_MouseMove(object sender, MouseEventArgs e)
-		{
-			if (e.Button != MouseButtons.Left)
-			{
-				return;
-			}
-			Point p = Control.MousePosition;
-			int dx = p.X - dragStart.X;
-			int dy = p.Y - dragStart.Y;
-			switch (Dock)
-			{
-				case DockStyle.Left:
-					Width = Math.Max(30, sizeAtDragStart.Width + dx);
-					break;
-				case DockStyle.Right:
-					Width = Math.Max(30, sizeAtDragStart.Width - dx);
-					break;
-				case DockStyle.Top:
-					Height = Math.Max(30, sizeAtDragStart.Height + dy);
-					break;
-				case DockStyle.Bottom:
-					Height = Math.Max(30, sizeAtDragStart.Height - dy);
-					break;
 			}
 		}
 	}

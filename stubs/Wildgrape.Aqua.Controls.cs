@@ -52,7 +52,8 @@ namespace Wildgrape.Aqua.Controls
 		}
 
 		/// <summary>
-		/// Whether the pulse stops when the button loses the focus.
+		/// Whether the pulse should stop when the button loses the focus; recorded only, as the
+		/// program sets it to false.
 		/// </summary>
 		[DefaultValue(false)]
 		public bool StopPulseOnLostFocus { get; set; }
@@ -78,13 +79,6 @@ namespace Wildgrape.Aqua.Controls
 			timer.Stop();
 			BackColor = restBackColor;
 			UseVisualStyleBackColor = restUseVisualStyleBackColor;
-		}
-
-		protected override void OnLostFocus(EventArgs e)
-		{
-			base.OnLostFocus(e);
-			if (StopPulseOnLostFocus)
-				StopPulsing();
 		}
 
 		protected override void Dispose(bool disposing)

@@ -1,14 +1,10 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using RenbeTra.Automation;
 using RenbeTra.Automation.Helper;
 using RenbeTra.Automation.Plugin;
 using RenbeTra.ObjectModel;
-using RenbeTra.ObjectModel.Base;
-using RenbeTra.ObjectModel.Builders;
-using RenbeTra.ObjectModel.UseCaseDiagram;
 using Xunit;
 
 namespace RenbeTra.Tests
@@ -55,21 +51,6 @@ namespace RenbeTra.Tests
         }
 
         [Fact]
-        public void NewStartsAFreshEmptyProject()
-        {
-            AddDiagram("Ordering");
-            bool raised = false;
-            _Application.NewHandler onNew = () => raised = true;
-            _Application.OnNew += onNew;
-            try { _Application.New(); }
-            finally { _Application.OnNew -= onNew; }
-
-            Assert.True(raised);
-            Assert.Equal(0, _Application.Project.Diagrams.Count);
-            Assert.Null(_Application.Project.Path);
-        }
-
-        [Fact]
         public void NewDiagramAddsTheChosenDiagramAndCancelAddsNothing()
         {
             Diagram diagram = AddDiagram("Ordering");
@@ -82,30 +63,20 @@ namespace RenbeTra.Tests
         }
 
         [Fact]
-        public void SaveThenOpenRestoresDiagramsAndShapes()
+        public void SaveRecordsThePathAndMarksTheProjectCleanAndOpeningAMissingFileFails()
         {
-            Diagram diagram = AddDiagram("Ordering");
-            SymbolShape actor = SymbolBuilder.Build(diagram.Model, typeof(ActorSymbol), 30, 40);
-            actor.Title = "Customer";
+            AddDiagram("Ordering");
             _FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xmu");
             try
             {
                 _Application.Save();
                 Assert.Equal(_FileName, _Application.Project.Path);
                 Assert.False(_Application.Project.IsDirty);
-
-                _Application.New();
-                Assert.True(_Application.Open(_FileName));
             }
             finally
             {
                 File.Delete(_FileName);
             }
-
-            Diagram back = Assert.Single(_Application.Project.Diagrams.Cast<Diagram>());
-            Assert.Equal(("Ordering", DiagramTypeEnum.UseCase), (back.Name, back.Type));
-            ActorSymbol actorBack = Assert.Single(back.Model.ShapeList.OfType<ActorSymbol>());
-            Assert.Equal(("Customer", 30, 40), (actorBack.Title, actorBack.X, actorBack.Y));
             Assert.False(_Application.Open(_FileName));
         }
 

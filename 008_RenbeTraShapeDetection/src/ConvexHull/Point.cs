@@ -1,5 +1,3 @@
-using System;
-
 namespace RenbeTra.ShapeDetection.ConvexHull
 {
     /// <summary>
@@ -30,22 +28,6 @@ namespace RenbeTra.ShapeDetection.ConvexHull
         public static double Area2(Point p0, Point p1, Point p2)
         {
             return p0.x * (p1.y - p2.y) + p1.x * (p2.y - p0.y) + p2.x * (p0.y - p1.y);
-        }
-
-        public override bool Equals(object obj)
-        {
-            Point p = obj as Point;
-            return p != null && p.x == x && p.y == y;
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ y.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
         }
     }
 }

@@ -85,32 +85,15 @@ namespace RenbeTra.Collaboration
 			}
 		}
 
-		bool Joined(string uniqueID, string name)
-		{
-			_UI.Post(delegate { _Application.Notify(name + " joined the session.", "Collaboration"); }, null);
-			return true;
-		}
+		bool Joined(string uniqueID, string name) { _UI.Post(new SendOrPostCallback(Notify), name + " joined the session."); return true; }
+		bool Left(string uniqueID, string name) { _UI.Post(new SendOrPostCallback(Notify), name + " left the session."); return true; }
+		void Closed(Exception x) { _UI.Post(new SendOrPostCallback(Notify), "The session has ended."); }
+		void InvalidData(string errorMessage) { _UI.Post(new SendOrPostCallback(ShowMessage), errorMessage); }
+		void Status(string status) { _UI.Post(new SendOrPostCallback(ShowStatus), status); }
 
-		bool Left(string uniqueID, string name)
-		{
-			_UI.Post(delegate { _Application.Notify(name + " left the session.", "Collaboration"); }, null);
-			return true;
-		}
-
-		void Closed(Exception x)
-		{
-			_UI.Post(delegate { _Application.Notify("The session has ended.", "Collaboration"); }, null);
-		}
-
-		void InvalidData(string errorMessage)
-		{
-			_UI.Post(delegate { _Application.ShowMessage(errorMessage, "Collaboration"); }, null);
-		}
-
-		void Status(string status)
-		{
-			_UI.Post(delegate { _Application.ShowStatus(0, status); }, null);
-		}
+		void Notify(object message) { _Application.Notify((string)message, "Collaboration"); }
+		void ShowMessage(object message) { _Application.ShowMessage((string)message, "Collaboration"); }
+		void ShowStatus(object status) { _Application.ShowStatus(0, (string)status); }
 
 		/// <summary>
 		/// Client raises it without a null check; the joins are already told one by one.

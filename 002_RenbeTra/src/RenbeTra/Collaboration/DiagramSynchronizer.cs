@@ -1,4 +1,3 @@
-using System;
 using System.Threading;
 using System.Xml;
 using RenbeTra.Automation;
@@ -22,9 +21,7 @@ namespace RenbeTra.Collaboration
 
 		SynchronizationContext _Context = SynchronizationContext.Current;
 
-		/// <summary>
-		/// Set while a peer's packet is applied, so it is not sent back out.
-		/// </summary>
+		// Set while a peer's packet is applied, so it is not sent back out.
 		bool _Applying;
 
 		/// <summary>
@@ -50,74 +47,77 @@ namespace RenbeTra.Collaboration
 		/// </summary>
 		public Packet GetProjectPacketHandler()
 		{
-			Packet packet = null;
-			Run(delegate
-			{
-				Diagram current = _Application.Project.Diagrams.Selected;
-				packet = new PacketGetProjectResponse(new XmlPersist().Save(_Application.Project).OuterXml, current == null ? null : current.Name);
-			});
-			return packet;
+			Packet[] packets = new Packet[1];
+			Run(new SendOrPostCallback(MakeProjectPacket), packets);
+			return packets[0];
 		}
 
-		/// <summary>
-		/// Records the step under the peer's state name, as a local change is recorded, so an undo
-		/// from the peer finds the same step here; then rebuilds the diagram from the peer's XML.
-		/// </summary>
+		void MakeProjectPacket(object packets)
+		{
+			Diagram current = _Application.Project.Diagrams.Selected;
+			((Packet[])packets)[0] = new PacketGetProjectResponse(new XmlPersist().Save(_Application.Project).OuterXml, current == null ? null : current.Name);
+		}
+
 		public void UpdateDiagram(PacketDiagramUpdateRequest packet)
 		{
-			Apply(packet.DiagramName, delegate(Diagram diagram)
-			{
-				diagram.BeginUpdate(packet.DiagramLastState);
-				diagram.Model.ShapeList.Clear();
-				XmlDocument doc = new XmlDocument();
-				doc.LoadXml(packet.Data);
-				new XmlPersist().CreateShapesFromXml(diagram.Model, doc.DocumentElement.ChildNodes, false);
-				diagram.EndUpdate();
-			});
+			Run(new SendOrPostCallback(Apply), packet);
 		}
 
 		public void UndoDiagramState(PacketUndoDiagramState packet)
 		{
-			Apply(packet.DiagramName, delegate(Diagram diagram) { diagram.Undo(); });
+			Run(new SendOrPostCallback(Apply), packet);
 		}
 
 		public void RedoDiagramState(PacketRedoDiagramState packet)
 		{
-			Apply(packet.DiagramName, delegate(Diagram diagram) { diagram.Redo(); });
+			Run(new SendOrPostCallback(Apply), packet);
 		}
 
 		/// <summary>
-		/// A diagram of that name missing here is left alone.
+		/// Applies a peer's packet to the diagram of that name; one missing here is left alone. An
+		/// update is recorded under the peer's state name, as a local change is recorded, so an
+		/// undo from the peer finds the same step here; then the diagram is rebuilt from its XML.
 		/// </summary>
-		void Apply(string diagramName, Action<Diagram> apply)
+		void Apply(object packet)
 		{
-			Run(delegate
+			PacketDiagramUpdateRequest update = packet as PacketDiagramUpdateRequest;
+			Diagram diagram = _Application.Project.Diagrams[update != null ? update.DiagramName : packet is PacketUndoDiagramState
+				? ((PacketUndoDiagramState)packet).DiagramName : ((PacketRedoDiagramState)packet).DiagramName];
+			if (diagram == null)
+				return;
+			_Applying = true;
+			try
 			{
-				Diagram diagram = _Application.Project.Diagrams[diagramName];
-				if (diagram == null)
-					return;
-				_Applying = true;
-				try
+				if (packet is PacketUndoDiagramState)
+					diagram.Undo();
+				else if (packet is PacketRedoDiagramState)
+					diagram.Redo();
+				else
 				{
-					apply(diagram);
+					diagram.BeginUpdate(update.DiagramLastState);
+					diagram.Model.ShapeList.Clear();
+					XmlDocument doc = new XmlDocument();
+					doc.LoadXml(update.Data);
+					new XmlPersist().CreateShapesFromXml(diagram.Model, doc.DocumentElement.ChildNodes, false);
+					diagram.EndUpdate();
 				}
-				finally
-				{
-					_Applying = false;
-				}
-			});
+			}
+			finally
+			{
+				_Applying = false;
+			}
 		}
 
 		/// <summary>
 		/// Runs the work on the synchronizer's thread and waits for it: the windows listen to the
 		/// project, and XmlPersist writes to the Output window.
 		/// </summary>
-		void Run(SendOrPostCallback work)
+		void Run(SendOrPostCallback work, object state)
 		{
 			if (_Context == null)
-				work(null);
+				work(state);
 			else
-				_Context.Send(work, null);
+				_Context.Send(work, state);
 		}
 
 		/// <summary>

@@ -207,7 +207,6 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Edit
 			this.Location = new System.Drawing.Point(0, 0);
 			this.Name = "ParameterEditor";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-			this.Load += new System.EventHandler(this.ParameterEditor_Load);
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -216,8 +215,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Edit
 
 		private Control _TargetControl;
 		/// <summary>
-		/// The control the balloon is opened from; on load the balloon is kept inside the working
-		/// area of the screen that shows this control.
+		/// The control the balloon is opened from.
 		/// </summary>
 		public Control TargetControl
 		{
@@ -277,25 +275,6 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Edit
 			_Parameter.ReturnType = cboType.Text;
 			_Parameter.Mode = _Mode;
 			_Parameter.NotifyChange("Parameter " + _Parameter.Name + " changed");
-		}
-
-		private void ParameterEditor_Load(object sender, System.EventArgs e)
-		{
-			if (_TargetControl == null)
-				return;
-			// Moved back by as much as the balloon runs past the right or bottom edge, then
-			// clamped so it never starts left of or above the working area.
-			Rectangle area = Screen.FromControl(_TargetControl).WorkingArea;
-			Point location = this.Location;
-			if (location.X + this.Width > area.Right)
-				location.X = area.Right - this.Width;
-			if (location.Y + this.Height > area.Bottom)
-				location.Y = area.Bottom - this.Height;
-			if (location.X < area.Left)
-				location.X = area.Left;
-			if (location.Y < area.Top)
-				location.Y = area.Top;
-			this.Location = location;
 		}
 
 		private void btnOK_Click(object sender, System.EventArgs e)
