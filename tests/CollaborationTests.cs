@@ -137,6 +137,7 @@ namespace RenbeTra.Tests
                 editor.Initialize(_Diagram.Model);
                 editor.SetShape(_Diagram.Model.ShapeList[0]);
                 editor.Controls.Find("inkTitle", true)[0].Text = "AnnThree";
+                editor.Terminate();
             }
 
             PacketDiagramUpdateRequest update = HeardByBob<PacketDiagramUpdateRequest>();

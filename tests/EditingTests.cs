@@ -1,12 +1,18 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RenbeTra.Automation;
 using RenbeTra.Automation.Helper;
+using RenbeTra.Designer.Component.Editors;
+using RenbeTra.Designer.Component.Utilities;
+using RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Editors;
 using RenbeTra.ObjectModel;
 using RenbeTra.ObjectModel.Base;
 using RenbeTra.ObjectModel.Builders;
+using RenbeTra.ObjectModel.ClassDiagram;
 using RenbeTra.ObjectModel.UseCaseDiagram;
 using RenbeTra.UI;
 using Xunit;
@@ -146,6 +152,67 @@ namespace RenbeTra.Tests
 
             Click("SelectConnected");
             Assert.Equal((true, true, true, false), (actor.Selected, pay.Selected, ship.Selected, track.Selected));
+        }
+
+        [Fact]
+        public void TitlesTypedInOneEditorAreOneStepThatUndoTakesBack()
+        {
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 40, 50, "Untitled");
+            int sent = 0;
+            _diagram.OnEndUpdate += item => sent++;
+            using (EditorBase editor = new EditorBase())
+            {
+                editor.Initialize(_diagram.Model);
+                editor.SetShape(pay);
+                Control title = editor.Controls.Find("inkTitle", true)[0];
+                title.Text = "Check";
+                title.Text = "Checkout";
+                Assert.Equal(0, sent);
+                editor.Terminate();
+            }
+            Assert.Equal((1, 1, "Undo Title"), (_diagram.States.Count, sent, _edit.Items["Undo"].Title));
+
+            Click("Undo");
+            Assert.Equal("Untitled", Assert.Single(Shapes()).Title);
+        }
+
+        [Fact]
+        public void AMethodRenamedInItsEditorIsOneStepOnTheDiagram()
+        {
+            ClassSymbol bank = (ClassSymbol)Add(typeof(ClassSymbol), 40, 50, "Bank");
+            ClassMethod method = bank.Methods.New();
+            method.Name = "deposit";
+            bank.Methods.Add(method);
+            using (MethodEditor editor = new MethodEditor())
+            {
+                editor.LoadMethod(method);
+                editor.Show(new Point(100, 100));
+                editor.Controls.Find("inkTitle", true)[0].Text = "withdraw";
+                ((Button)editor.Controls.Find("btnClose", true)[0]).PerformClick();
+            }
+            Assert.Equal((1, "Undo Method deposit changed"), (_diagram.States.Count, _edit.Items["Undo"].Title));
+
+            Click("Undo");
+            ClassSymbol back = Assert.IsType<ClassSymbol>(Assert.Single(Shapes()));
+            Assert.Equal("deposit", Assert.Single(back.Methods.Cast<ClassMethod>()).Name);
+        }
+
+        [Fact]
+        public void ATitleSetInThePropertiesIsOneStep()
+        {
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 40, 50, "Pay");
+            ArrayList shown = null;
+            _Application.ShowPropertyHandler show = (objects, force) => shown = objects;
+            _Application.OnShowProperty += show;
+            pay.Selected = true;
+            _Application.OnShowProperty -= show;
+
+            PropertyBag bag = (PropertyBag)Assert.Single(shown);
+            TypeDescriptor.GetProperties(bag)["Title"].SetValue(bag, "Vault");
+            Assert.Equal(("Vault", "Undo Title"), (pay.Title, _edit.Items["Undo"].Title));
+
+            Click("Undo");
+            Assert.Equal("Pay", Assert.Single(Shapes()).Title);
         }
     }
 }

@@ -162,10 +162,14 @@ using RenbeTra.Designer.Component.Utilities;using RenbeTra.Designer.Component.In
 			if (TITLE == e.Property.Name )
 			{
 				// A blank or whitespace-only title is ignored, but listeners are still notified
-				// with TITLE.
+				// with TITLE. A title taken is recorded on the model, as an editor's is.
 				string aux = (string) e.Value ;
 				if(aux.Trim().Length>0)
+				{
+					_Host.CurrentModel.BeginUpdate(TITLE);
 					Shape.Title = aux ;
+					_Host.CurrentModel.EndUpdate();
+				}
 				Shape.NotifyChange(TITLE);
 			}
 		}

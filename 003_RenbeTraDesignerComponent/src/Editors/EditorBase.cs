@@ -22,6 +22,8 @@ namespace RenbeTra.Designer.Component.Editors {
     
     private Microsoft.Ink.PenInputPanel pipShared = null;
 
+    private bool _TitleChanged;
+
 		public EditorBase() {
 			InitializeComponent();
 		}
@@ -142,6 +144,10 @@ namespace RenbeTra.Designer.Component.Editors {
     /// editor cannot be shown again afterwards.
     /// </summary>
     public virtual void Terminate() {
+      if(_TitleChanged) {
+        _TitleChanged = false;
+        _Model.EndUpdate();
+      }
       if(_Shape != null)
         _Shape.OnChange -= new ItemChangeHandler(_Shape_OnChange);
       _Shape = null;
@@ -198,15 +204,17 @@ namespace RenbeTra.Designer.Component.Editors {
 
     /// <summary>
     /// Only a real difference is written and notified, so setting Title from the shape does not
-    /// raise a change back into it. The change is recorded on the model, so it can be undone and
-    /// reaches the peers of a collaboration session.
+    /// raise a change back into it. The first change records the state on the model; Terminate
+    /// ends that one step, so it can be undone and reaches the peers of a collaboration session.
     /// </summary>
     protected virtual void UpdateTitle(string title) {
       if(this._Shape.Title != title) {
-        _Model.BeginUpdate("Title");
+        if(!_TitleChanged) {
+          _TitleChanged = true;
+          _Model.BeginUpdate("Title");
+        }
         this._Shape.Title = title;
         _Shape.NotifyChange("Title");        
-        _Model.EndUpdate();
       }
     }
 

@@ -229,6 +229,8 @@ namespace RenbeTra.ObjectModel.Base
 			collection.OnItemCollectionRemove += new CollectionRemoveHandler(collection_OnRemove);
 			collection.OnItemShow += new ItemShowHandler(collection_OnShow);
 			collection.OnItemCollectionSelectionChanged += new SelectionChangeHandler(collection_OnSelectionChanged);
+			collection.OnItemBeginUpdate += new ItemBeginUpdateHandler(item_OnRecordState);
+			collection.OnItemEndUpdate += new ItemEndUpdateHandler(item_OnEndUpdate);
 		}
 
 		protected void ListenCollection(SelectableCollectionBase collection)
