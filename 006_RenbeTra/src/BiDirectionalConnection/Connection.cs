@@ -74,11 +74,14 @@ namespace BiDirectionalConnection
 
 		private void ProcessRequest( HttpMessage request)
 		{
-			_queue.Enqueue(request);
-			if (_WorkerThread == null)
+			lock (_queue)
 			{
-				_WorkerThread = new Thread( new ThreadStart( this.ProcessRequestThreadProc ) );
-				_WorkerThread.Start();
+				_queue.Enqueue(request);
+				if (_WorkerThread == null)
+				{
+					_WorkerThread = new Thread( new ThreadStart( this.ProcessRequestThreadProc ) );
+					_WorkerThread.Start();
+				}
 			}
 		}
 
@@ -99,7 +102,16 @@ namespace BiDirectionalConnection
 			{
 				Debug.WriteLine(e.Message);
 			}
-			_WorkerThread = null;
+			// A request queued after the last look at the queue, or behind one that failed, gets a new worker.
+			lock (_queue)
+			{
+				_WorkerThread = null;
+				if (_queue.Count > 0)
+				{
+					_WorkerThread = new Thread( new ThreadStart( this.ProcessRequestThreadProc ) );
+					_WorkerThread.Start();
+				}
+			}
 		}
 
 		public void ThreadProc()

@@ -121,7 +121,7 @@ namespace BiDirectionalConnection
 				nextByte = stream.ReadByte();
 				headerBytes.WriteByte((byte)nextByte);
 			}
-			while (stream.DataAvailable);
+			while (!HaveLastCRLF);
 			if (!HaveLastCRLF)
 				ThrowBadRequest();
 

@@ -278,7 +278,8 @@ namespace RenbeTra.Collaboration
 			Packet responsePacket;
 			ArrayList clients = new ArrayList();
 
-			foreach(DictionaryEntry entry in _Server.ClientPool)
+			// A copy, as in CollaboratorServer.BroadcastPacket: clients join and leave on other threads.
+			foreach(DictionaryEntry entry in (Hashtable)_Server.ClientPool.Clone())
 			{
 				CollaborationClient client = entry.Value as CollaborationClient;
 				clients.Add(client);

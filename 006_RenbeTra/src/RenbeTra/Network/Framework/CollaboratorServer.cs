@@ -86,7 +86,8 @@ namespace RenbeTra.Network.Framework
 		
 		public void BroadcastPacket(Packet packet, PacketTransferHandler transferDelegate, bool sendToSource)
 		{
-			foreach (DictionaryEntry entry in ClientPool)
+			// A copy, so a client joining or leaving meanwhile does not end the loop.
+			foreach (DictionaryEntry entry in (Hashtable)ClientPool.Clone())
 			{
 				string id = entry.Key as string;
 				CollaborationClient client = entry.Value as CollaborationClient;
@@ -153,14 +154,22 @@ namespace RenbeTra.Network.Framework
 				client.Attach(socket, _PacketReceiveHandler, _OnClientClosed);
 				string uniqueID, name;
 				
-				if (_OnNewClient(client, out uniqueID, out name))
+				try
 				{
-					client.UniqueId = uniqueID;
-					client.Name = name;
-					ClientPool.Add(uniqueID, client);
+					if (_OnNewClient(client, out uniqueID, out name))
+					{
+						client.UniqueId = uniqueID;
+						client.Name = name;
+						ClientPool.Add(uniqueID, client);
+					}
+					else
+					{
+						client.Dispose();
+					}
 				}
-				else
+				catch (Exception)
 				{
+					// An id already in the pool, or a client that gave none, is refused; others may still join.
 					client.Dispose();
 				}
 				_Timer.Start();
