@@ -121,8 +121,7 @@ namespace RenbeTra.Collaboration
 
 		#region Public methods
 		/// <summary>
-		/// The server is listening before the synchronizer exists, so a request arriving in that
-		/// window reaches handlers that use a null _Synchronizer.
+		/// The synchronizer exists before the server listens, so the first request finds it.
 		/// </summary>
 		public void Start(int port, string name)
 		{
@@ -136,14 +135,14 @@ namespace RenbeTra.Collaboration
 			// identity for clients.
 			_Server = new CollaboratorServer(port, _UniqueID, name, new PacketReceiveHandler(OnDataReceive), new NewClientHandler(OnNewClient), new ClientClosedHandler(OnClientClosed));
 
-			//Start the server.
-			_Server.Listen();
-			
 			//Create the diagram and event synchronizers
 			_Synchronizer = new DiagramSynchronizer();
 			// Subscribe before BindProject so diagrams sent during binding are already broadcast.
 			_Synchronizer.OnSendDiagram += new SendDiagram(_Synchronizer_OnSendDiagram);
 			_Synchronizer.BindProject();
+
+			//Start the server.
+			_Server.Listen();
 
 			//Execute the event handler with the arguments specified.
 			_OnWorkEnd("Started.");
