@@ -3,9 +3,11 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using RenbeTra.Automation;
 using RenbeTra.Automation.Helper;
+using RenbeTra.Designer.Component;
 using RenbeTra.Designer.Component.Editors;
 using RenbeTra.Designer.Component.Utilities;
 using RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Editors;
@@ -73,6 +75,16 @@ namespace RenbeTra.Tests
             return symbol;
         }
 
+        // A press, a move and a release on the diagram's DesignerHost with the given tool.
+        private void Drag(Type tool, Point from, Point to)
+        {
+            DesignerHost host = (DesignerHost)_form.Controls.Find("DesignerHost", true)[0];
+            host.CurrentTool = tool;
+            foreach ((string name, Point at) in new[] { ("OnMouseDown", from), ("OnMouseMove", to), ("OnMouseUp", to) })
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(host, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+        }
+
         private ConnectorShape Connect(SymbolShape from, SymbolShape to) =>
             ConnectorBuilder.Build(_diagram.Model, typeof(ActorUseCaseConnector), from, to, from.X, from.Y, to.X, to.Y);
 
@@ -92,6 +104,21 @@ namespace RenbeTra.Tests
             UseCaseSymbol back = Assert.IsType<UseCaseSymbol>(Assert.Single(Shapes()));
             Assert.Equal(("Pay", 40, 50), (back.Title, back.X, back.Y));
             Assert.False(_edit.Items["Redo"].Enabled);
+        }
+
+        [Fact]
+        public void DragsThatMakeNothingLeaveUndoAndRedoAsTheyWere()
+        {
+            _diagram.Model.BeginUpdate("Use Case");
+            Add(typeof(UseCaseSymbol), 40, 50, "Pay");
+            _diagram.Model.EndUpdate();
+            Click("Undo");
+
+            // Too short for a symbol, and a connector from empty canvas.
+            Drag(typeof(UseCaseSymbol), new Point(300, 300), new Point(310, 400));
+            Drag(typeof(ActorUseCaseConnector), new Point(300, 300), new Point(500, 400));
+            Assert.Empty(Shapes());
+            Assert.Equal((false, true, "Redo Use Case"), (_edit.Items["Undo"].Enabled, _edit.Items["Redo"].Enabled, _edit.Items["Redo"].Title));
         }
 
         [Fact]

@@ -121,11 +121,13 @@ namespace RenbeTra.Designer.Component
 		public RenbeTra.ObjectModel.Base.Model Model
 		{
 			get { return _Model; }
-			// Setting a model binds to it and adds designers for its shapes, but the old model is
-			// not unbound first. Setting the same or another model twice subscribes twice and
-			// creates duplicate designers. A null value throws in BindToModel.
+			// Setting a model unbinds the old one and drops its trackers and designers, then binds
+			// to the new one and adds designers for its shapes. A null value throws in BindToModel.
 			set
 			{
+				UnbindToModel();
+				(this as IDesignerHost).Trackers.Clear();
+				(this as IDesignerHost).ShapeDesigners.Clear();
 				_Model = value;				
 				BindToModel();
 			}

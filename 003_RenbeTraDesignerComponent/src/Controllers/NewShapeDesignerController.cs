@@ -148,14 +148,15 @@ using RenbeTra.ObjectModel.Builders;
 				if(shape is SymbolShape)
 				{
 					SymbolShape symbol=(SymbolShape)shape;
-					_Host.CurrentModel.BeginUpdate(symbol.Name);
 					// Drags under 30 pixels in either direction make no symbol and switch back to
-					// the pointer tool; e.g. a 100 by 20 drag is dropped.
+					// the pointer tool; e.g. a 100 by 20 drag is dropped. The step begins only once
+					// a symbol is made, so a dropped drag leaves undo, redo and the peers alone.
 					if( Math.Abs(_StartPoint.X-_EndPoint.X)<30 || Math.Abs(_StartPoint.Y-_EndPoint.Y)<30)
 					{
 						_Host.CurrentShapeType=typeof(Pointer);
 						return ;
 					}
+					_Host.CurrentModel.BeginUpdate(symbol.Name);
 					CreateSymbol(symbol);
 					_Host.CurrentModel.EndUpdate();
 
@@ -163,7 +164,6 @@ using RenbeTra.ObjectModel.Builders;
 				else if(shape is ConnectorShape)
 				{
 					ConnectorShape connector=(ConnectorShape)shape;
-					_Host.CurrentModel.BeginUpdate(connector.Name);
 					HitTestResult startResult=_Host.HitTest(_StartPoint);
 					// Starting a connector on empty canvas creates nothing.
 					if(startResult.IsOnSurface)
@@ -173,9 +173,10 @@ using RenbeTra.ObjectModel.Builders;
 					
 					SymbolShape fromSymbol=startResult.TopShape!=null?startResult.TopShape.Shape as SymbolShape: null;
 					SymbolShape toSymbol= endResult.TopShape  !=null?endResult.TopShape.Shape	 as SymbolShape: null;
-					//If there is neither a start nor an end element do nothing
-					if( fromSymbol==null && toSymbol==null )
+					//If there is no start element do nothing; a connector needs a symbol to start from
+					if( fromSymbol==null )
 						return;
+					_Host.CurrentModel.BeginUpdate(connector.Name);
 					//If there is no end element, create a default element
 					if(toSymbol==null)
 					{
@@ -196,6 +197,9 @@ using RenbeTra.ObjectModel.Builders;
 					// A null result means the controller refused this pair of symbols and
 					// connector type.
 					ConnectorShape link=CreateConnector(fromSymbol,toSymbol,connector.GetType());
+					// A refused link takes back the symbol created for its free end.
+					if(link==null && (endResult.TopShape==null || endResult.TopShape.Shape!=toSymbol))
+						_Host.CurrentModel.ShapeList.Remove(toSymbol);
 					if(link!=null)
 						if(endResult.TopShape==null)
 						{

@@ -39,11 +39,10 @@ namespace RenbeTra.Designer.Component.Renderer {
     }
 
     /// <summary>
-    /// Clears the buffer to a fixed colour; the background colour passed to the constructor is not
-    /// used here.
+    /// Clears the buffer to the background colour passed to the constructor.
     /// </summary>
     public void Invalidate() {
-      _OffScreen.Clear(Color.Gainsboro);  
+      _OffScreen.Clear(_BackColor);  
     }
 
     public void Dispose() {

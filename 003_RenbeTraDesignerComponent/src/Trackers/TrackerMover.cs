@@ -84,8 +84,8 @@ namespace RenbeTra.Designer.Component.Trackers
 		}
 
 		/// <summary>
-		/// Returns true only when a move was under way; a click without drag returns false and
-		/// leaves the post-renderer list untouched.
+		/// Returns true only when a move was under way; a click without drag returns false. Either
+		/// way the mover leaves the post-renderer list that Start put it in.
 		/// </summary>
 		public virtual bool Finish( Point position )
 		{
@@ -100,6 +100,7 @@ namespace RenbeTra.Designer.Component.Trackers
 				return true;
 			}
 
+			_Host.PostRenderers.Remove( this );
 			return false;
 		}
 
