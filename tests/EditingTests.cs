@@ -11,6 +11,7 @@ using RenbeTra.Designer.Component;
 using RenbeTra.Designer.Component.Editors;
 using RenbeTra.Designer.Component.Utilities;
 using RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Editors;
+using RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.UseCase.Editors;
 using RenbeTra.ObjectModel;
 using RenbeTra.ObjectModel.Base;
 using RenbeTra.ObjectModel.Builders;
@@ -201,6 +202,22 @@ namespace RenbeTra.Tests
 
             Click("Undo");
             Assert.Equal("Untitled", Assert.Single(Shapes()).Title);
+        }
+
+        [Fact]
+        public void TheActorEditorsUseCaseButtonAssociatesANewUseCaseWithTheActor()
+        {
+            SymbolShape actor = Add(typeof(ActorSymbol), 40, 50, "Customer");
+            using (ActorEditor editor = new ActorEditor())
+            {
+                editor.Initialize(_diagram.Model);
+                editor.SetShape(actor);
+                editor.Show();
+                ((Button)editor.Controls.Find("btnUseCase", true)[0]).PerformClick();
+            }
+            ActorUseCaseConnector link = Assert.Single(Shapes().OfType<ActorUseCaseConnector>());
+            Assert.Same(actor, link.StartAnchor.Shape);
+            Assert.IsType<UseCaseSymbol>(link.EndAnchor.Shape);
         }
 
         [Fact]

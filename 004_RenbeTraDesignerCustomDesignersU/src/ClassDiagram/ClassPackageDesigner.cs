@@ -61,6 +61,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram
             }
 
             g.DrawPath(pen, path);
+            path.Dispose();
             
             // Draw the title
             GraphicsUtility.DrawBothCenteredText(g, titleTabRect, title, GraphicsUtility.DefaultFont);

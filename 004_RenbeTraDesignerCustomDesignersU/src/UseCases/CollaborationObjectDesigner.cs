@@ -27,7 +27,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.UseCases
         {
             // The underlined bold title follows UML notation for an object instance, shown as ":
             // Title".
-            Font objFont = new Font(GraphicsUtility.DefaultBoldFont, FontStyle.Underline);
+            Font objFont = new Font(GraphicsUtility.DefaultBoldFont, FontStyle.Bold | FontStyle.Underline);
             Rectangle usecaseRect = new Rectangle(Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
             // The body is drawn at the full bounds with a corner radius of 1.
             DrawRoundRect usecaseBorder = new DrawRoundRect(usecaseRect, 1, Pens.Black);
@@ -37,6 +37,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.UseCases
                 usecaseBorder.Render(g, objBrush);
             }
             GraphicsUtility.DrawBothCenteredText(g, Bounds, ": " + base.Shape.Title, objFont);
+            objFont.Dispose();
         }
 
         public override IShapeEditor CreateEditor()

@@ -14,6 +14,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.UseCases
             Rectangle usecaseRect = new Rectangle(_Rect.X, _Rect.Y, _Rect.Width, _Rect.Height);
             DrawRoundRect usecaseBorder = new DrawRoundRect(usecaseRect, 1, Pens.Black);
             usecaseBorder.Render(g, null);
+            objFont.Dispose();
         }
     }
 }

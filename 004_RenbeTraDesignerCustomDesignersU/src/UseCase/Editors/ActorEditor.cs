@@ -139,7 +139,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.UseCase.Editors
 		}
 
 		/// <summary>
-		/// Uses the same position and link end points as AddNote.
+		/// Uses the same position and link end points as AddNote, joined by an association.
 		/// </summary>
 		private void AddUseCase()
 		{
@@ -149,7 +149,7 @@ namespace RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.UseCase.Editors
 				_Actor.X + _Actor.Width * 2, 
 				_Actor.Y + _Actor.Height / 2);
 			
-			ConnectorBuilder.Build(_Model, typeof(NoteConnector), _Actor, useCase, 
+			ConnectorBuilder.Build(_Model, typeof(ActorUseCaseConnector), _Actor, useCase, 
 				_Actor.X + _Actor.Width, _Actor.Y + _Actor.Height / 2,
 				useCase.X, useCase.Y + useCase.Height / 2);
 		}
