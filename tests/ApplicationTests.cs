@@ -1,10 +1,15 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using RenbeTra.Automation;
 using RenbeTra.Automation.Helper;
 using RenbeTra.Automation.Plugin;
 using RenbeTra.ObjectModel;
+using RenbeTra.ObjectModel.Base;
+using RenbeTra.UI;
+using TD.SandBar;
 using Xunit;
 
 namespace RenbeTra.Tests
@@ -136,6 +141,50 @@ namespace RenbeTra.Tests
                 File.WriteAllText(path, shipped);
             }
             Assert.Equal((1, 1), (CountedPlugin.Created, CountedPlugin.Loaded));
+        }
+
+        [Fact]
+        public void TraceOutputIsShownInTheOutputWindow()
+        {
+            TraceListener[] listeners = new TraceListener[Trace.Listeners.Count];
+            Trace.Listeners.CopyTo(listeners, 0);
+            try
+            {
+                using (ctlOutput output = new ctlOutput())
+                {
+                    Trace.WriteLine("Saved");
+                    Assert.Contains("Saved", output.Controls[0].Text);
+                }
+            }
+            finally
+            {
+                Trace.Listeners.Clear();
+                Trace.Listeners.AddRange(listeners);
+            }
+        }
+
+        [Fact]
+        public void EachHelpMenuItemUpdatesItsOwnButton()
+        {
+            int menus = _Application.Menu.Count;
+            ctlTop top = new ctlTop();
+            try
+            {
+                // The menu half of ctlTop.Initialize, which leaves no handler on the application.
+                typeof(ctlTop).GetMethod("BuildMenuObjectModel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, null);
+                Automation.MenuItem website = _Application.Menu["Help"].Items["Website"];
+                website.Title = "Home page";
+                website.NotifyChange(ItemBase.NOTIFICATION_PROPERTY_CHANGE);
+
+                Assert.Equal(("&About...", "Home page"),
+                    (((MenuButtonItem)_Application.Menu["Help"].Items["About"].Tag).Text, ((MenuButtonItem)website.Tag).Text));
+            }
+            finally
+            {
+                while (_Application.Menu.Count > menus)
+                    _Application.Menu.RemoveAt(menus);
+                top.Dispose();
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RenbeTra.Automation;
 using RenbeTra.Automation.Helper;
+using RenbeTra.Designer.Component;
 using RenbeTra.Designer.Component.Editors;
 using RenbeTra.Designer.Component.Utilities;
 using RenbeTra.Designer.CustomDesigners.UMLSymbolDesigners.ClassDiagram.Editors;
@@ -213,6 +214,32 @@ namespace RenbeTra.Tests
 
             Click("Undo");
             Assert.Equal("Pay", Assert.Single(Shapes()).Title);
+        }
+
+        [Fact]
+        public void TheDesignerScrollsOverTheWholeHostBelowItsControlPanel()
+        {
+            ctlDesigner designer = (ctlDesigner)_form.Controls[0];
+            DesignerHost host = designer.Controls.OfType<DesignerHost>().Single();
+            VScrollBar vscroll = designer.Controls.OfType<VScrollBar>().Single();
+            Panel controlPanel = designer.Controls.OfType<Panel>().Single();
+            Assert.Equal(controlPanel.Bottom, host.Top);
+
+            host.Height = designer.ClientSize.Height + 500;
+            // As far down as a user can drag the bar; the next resize places the host there.
+            vscroll.Value = vscroll.Maximum - vscroll.LargeChange + 1;
+            host.Width++;
+            Assert.Equal(designer.ClientSize.Height, host.Bottom);
+        }
+
+        [Fact]
+        public void ToolBoxesLoadIntoAHiddenToolBar()
+        {
+            using (ctlToolBar bar = new ctlToolBar { Visible = false })
+            {
+                bar.Initialize();
+                Assert.Equal(_Application.ToolBoxes.Count, bar.Controls[0].Controls.Count);
+            }
         }
     }
 }

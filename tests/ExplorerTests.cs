@@ -79,5 +79,33 @@ namespace RenbeTra.Tests
             Assert.Equal("Checkout", _Diagram.Name);
             Assert.Same(_Diagram, _Application.Project.Diagrams["Checkout"]);
         }
+
+        [Fact]
+        public void RenameAndAddNewShortcutsWithNoSelectedNode()
+        {
+            Diagram added = new Diagram("Shipping", DiagramTypeEnum.UseCase, null);
+            _Application.ShowDiagramSelectionHandler choose = type => added;
+            _Application.OnShowDiagramSelection += choose;
+            ctlSolutionExplorer explorer = new ctlSolutionExplorer();
+            TreeView tree = (TreeView)explorer.Controls[0];
+            try
+            {
+                explorer.Initialize();
+                tree.SelectedNode = null;
+                foreach (System.Windows.Forms.MenuItem item in tree.ContextMenu.MenuItems)
+                    if (item.Shortcut == Shortcut.F2 || item.Shortcut == Shortcut.Ins)
+                        item.PerformClick();
+            }
+            finally
+            {
+                _Application.OnShowDiagramSelection -= choose;
+                tree.Nodes.Clear();
+                explorer.Dispose();
+            }
+
+            // Insert away from a folder adds a use case diagram; F2 has nothing to rename.
+            Assert.Same(added, _Application.Project.Diagrams["Shipping"]);
+            Assert.False(tree.LabelEdit);
+        }
     }
 }

@@ -24,10 +24,11 @@ namespace RenbeTra.Automation
         }
 
         /// <summary>
-        /// The click handler stays attached after removal.
+        /// Unhooks the item's click, so a removed item no longer relays clicks.
         /// </summary>
         public void Remove(ToolBarItem ToolBarItem)
         {
+            ToolBarItem.OnClick -= ToolBarItem_OnClick;
             base.Remove(ToolBarItem);
         }
 
@@ -68,13 +69,13 @@ namespace RenbeTra.Automation
         }
 
         /// <summary>
-        /// Tag match compares references, so an equal but separate tag object, or a boxed value
-        /// type, is not found.
+        /// First item whose tag equals the given one (by Equals, so a boxed value type is found),
+        /// null if none.
         /// </summary>
         public ToolBarItem FindByTag(object tag)
         {
             foreach (ToolBarItem item in this)
-                if (item.Tag == tag)
+                if (Equals(item.Tag, tag))
                     return item;
             return null;
         }

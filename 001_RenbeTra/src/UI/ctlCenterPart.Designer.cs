@@ -356,7 +356,7 @@ namespace RenbeTra.UI
             {
                 RenbeTra.Automation.Tab tab = (RenbeTra.Automation.Tab)item;
                 TD.SandDock.DockControl dock = FindDockControlForTab(tab);
-                dock.Text = tab.Name;
+                if (dock != null) dock.Text = tab.Name;
             }
         }
 

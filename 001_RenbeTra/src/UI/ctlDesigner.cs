@@ -358,12 +358,13 @@ namespace RenbeTra.UI
 
 			Rectangle rectDesigner = GetDesignerArea() ; 
 
-			if ( _Host.Width >= rectDesigner.Width )
+			if ( _Host.Width > rectDesigner.Width )
 			{
 				hscroll.Visible = true;
-				// Maximum is the overflow in pixels. For example, a 1000-wide host in a 560-wide
-				// area gives 440.
-				hscroll.Maximum = _Host.Width - rectDesigner.Width;
+				// The largest value a user can scroll to is Maximum - LargeChange + 1, so that is
+				// made the overflow in pixels. For example, a 1000-wide host in a 560-wide area
+				// can be scrolled by 440.
+				hscroll.Maximum = _Host.Width - rectDesigner.Width + hscroll.LargeChange - 1;
 			}
 			else
 			{
@@ -377,7 +378,7 @@ namespace RenbeTra.UI
 			{
 
 				vscroll.Visible = true;
-				vscroll.Maximum = _Host.Height - rectDesigner.Height;
+				vscroll.Maximum = _Host.Height - rectDesigner.Height + vscroll.LargeChange - 1;
 			}
 			else
 			{
@@ -407,9 +408,9 @@ namespace RenbeTra.UI
 
 		private void AdjustHostPosition()
 		{
-			// The host moves opposite to the scroll offset, so an hscroll value of 120 puts its
-			// left edge at -120.
-			_Host.Location = new Point( -hscroll.Value,	-vscroll.Value);
+			// The host moves opposite to the scroll offset from the top left of the designer area
+			// below the control panel, so an hscroll value of 120 puts its left edge at -120.
+			_Host.Location = new Point( -hscroll.Value,	pnlControlPanel.Height - vscroll.Value);
 		}
 		private void hscroll_Scroll(object sender, ScrollEventArgs e)
 		{

@@ -589,11 +589,11 @@ namespace RenbeTra.UI
 		}
 
 		/// <summary>
-		/// Folders are recognised solely by having a String Tag.
+		/// Folders are recognised solely by having a String Tag; no node is no folder.
 		/// </summary>
 		private bool IsFolder(TreeNode node)
 		{
-			if (node.Tag != null && node.Tag is String)
+			if (node != null && node.Tag != null && node.Tag is String)
 				return true;
 
 			return false;
@@ -700,11 +700,13 @@ namespace RenbeTra.UI
 		}
 
 		/// <summary>
-		/// Needs a selected node; label editing is turned off again when the edit ends, so a click
-		/// or double-click on a selected node does not start another edit.
+		/// Does nothing without a selected node; label editing is turned off again when the edit
+		/// ends, so a click or double-click on a selected node does not start another edit.
 		/// </summary>
 		private void RenameItem()
 		{
+			if (this.treSolution.SelectedNode == null)
+				return;
 			this.treSolution.LabelEdit = true;
 			this.treSolution.SelectedNode.BeginEdit();
 		}
@@ -808,13 +810,19 @@ namespace RenbeTra.UI
 		}
 
 		/// <summary>
-		/// Label is null when the user cancels the edit, and the model is then left untouched.
+		/// Label is null when the user cancels the edit, and the model is then left untouched; a
+		/// blank label is refused as the Name property refuses it.
 		/// </summary>
 		private void treSolution_AfterLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
 			this.treSolution.LabelEdit = false;
 			if (e.Label == null)
 				return;
+			if (e.Label.Trim().Length == 0)
+			{
+				e.CancelEdit = true;
+				return;
+			}
 
 			if (e.Node is DiagramNode)
 			{

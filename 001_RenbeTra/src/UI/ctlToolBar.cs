@@ -157,8 +157,11 @@ namespace RenbeTra.UI
 
 		private void LoadAllToolBoxes()
 		{
-			// Clearing drops the panes built by the designer, so the finder only ever holds one
-			// pane per model tool box, created in the order of ToolBoxes.
+			// Clearing drops the panes built by the designer or an earlier load, disposed with
+			// their tool box controls, so the finder only ever holds one pane per model tool box,
+			// created in the order of ToolBoxes.
+			for (int i = this.finder.Controls.Count - 1; i >= 0; i--)
+				this.finder.Controls[i].Dispose();
 			this.finder.Controls.Clear();
 
 			foreach (Automation.ToolBox box in Automation._Application.ToolBoxes)
@@ -271,6 +274,7 @@ namespace RenbeTra.UI
 			if (navPane != null)
 			{
 				this.finder.Controls.Remove(navPane);
+				navPane.Dispose();
 			}
 		}
 
@@ -369,9 +373,10 @@ namespace RenbeTra.UI
 		{
 			NavigationPane pane = (NavigationPane)sender;
 			Automation.ToolBox box = FindToolBoxForNavigationPane(pane);
-			// This assumes every pane in the finder holds a tool box control; a pane without one
-			// leaves box null here.
-			box.Selected = pane.Visible;
+			// A pane whose visibility changes as it is added to the finder holds no tool box
+			// control yet, and is left alone.
+			if (box != null)
+				box.Selected = pane.Visible;
 		}
 
 		private void Diagrams_OnShow(ObjectModel.Base.ItemBase item)

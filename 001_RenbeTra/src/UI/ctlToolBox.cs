@@ -266,17 +266,18 @@ namespace RenbeTra.UI
 
 				if (this.Checked)
 				{
-					e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), rect);
+					e.Graphics.FillRectangle(Brushes.LightGray, rect);
 					DrawDown(e.Graphics, innerRect);
 				}
 				else if (_MouseHover)
 				{
 					// hovering...
-					e.Graphics.FillRectangle(new SolidBrush(Color.Gainsboro), rect);
+					e.Graphics.FillRectangle(Brushes.Gainsboro, rect);
 					DrawUp(e.Graphics, innerRect);
 				}
 				else
-					e.Graphics.FillRectangle(new SolidBrush(this.BackColor), rect);
+					using (Brush back = new SolidBrush(this.BackColor))
+						e.Graphics.FillRectangle(back, rect);
 
 				if (this.Focused)
 				{

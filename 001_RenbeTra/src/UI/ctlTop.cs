@@ -939,7 +939,7 @@ namespace RenbeTra.UI
 
         private void BuildMenuObjectModel()
         {
-            Automation.Menu standardFile = RenbeTra.Automation._Application.Menu.New("File", string.Empty, this.mnubarStandard, null);
+            Automation.Menu standardFile = RenbeTra.Automation._Application.Menu.New("File", string.Empty, this.mnuFile, null);
             RenbeTra.Automation._Application.Menu.Add(standardFile);
             this.AddMenuItem (standardFile, "New",          this.mnuFileNew,          new RenbeTra.Automation.MenuItemClickHandler(this.FileNewClickHandler));
             this.AddMenuItem (standardFile, "Open",         this.mnuFileOpen,         new RenbeTra.Automation.MenuItemClickHandler(this.FileOpenClickHandler));
@@ -967,15 +967,15 @@ namespace RenbeTra.UI
 
             // add tools
 
-            Automation.Menu standardTools = RenbeTra.Automation._Application.Menu.New("Tools", string.Empty, this.mnuEdit, null);
+            Automation.Menu standardTools = RenbeTra.Automation._Application.Menu.New("Tools", string.Empty, this.toolsMenu, null);
             RenbeTra.Automation._Application.Menu.Add(standardTools);
 
             // add help
 
-            Automation.Menu standardHelp = RenbeTra.Automation._Application.Menu.New("Help", string.Empty, this.mnuEdit, null);
+            Automation.Menu standardHelp = RenbeTra.Automation._Application.Menu.New("Help", string.Empty, this.MenuBarItem7, null);
             RenbeTra.Automation._Application.Menu.Add(standardHelp);
             this.AddMenuItem (standardHelp, "About", this.mnuHelpAbout, null);
-            this.AddMenuItem (standardHelp, "Website", this.mnuHelpAbout, null);
+            this.AddMenuItem (standardHelp, "Website", this.mnuHelpWebsite, null);
 
         }
 

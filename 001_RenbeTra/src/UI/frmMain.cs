@@ -116,6 +116,10 @@ namespace RenbeTra.UI
 			this.centerPart.Size = new System.Drawing.Size(992, 601);
 			this.centerPart.TabIndex = 7;
 			// 
+			// pageSetupDialogCtl
+			// 
+			this.pageSetupDialogCtl.PageSettings = new System.Drawing.Printing.PageSettings();
+			// 
 			// openFileDialogCtl
 			// 
 			this.openFileDialogCtl.Filter = "RenbeTra File (*.xmu)|*.xmu";

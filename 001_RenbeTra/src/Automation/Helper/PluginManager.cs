@@ -75,7 +75,7 @@ namespace RenbeTra.Automation.Helper
 				PluginInstance plugin = new PluginInstance(name, type, Convert.ToBoolean(enabled));
 				if (plugin.Enabled)
 				{
-					Type t = Type.GetType(type);
+					Type t = Type.GetType(type, true);
 					IPlugin p = (IPlugin)Activator.CreateInstance(t);
 					plugin.Plugin = p;
 				}
