@@ -22,10 +22,15 @@ namespace RenbeTra.Tests
             yield return new HullPoint(xy[xy.Length - 2], xy[xy.Length - 1]);
         }
 
-        private static IEnumerable<HullPoint> Circle(double cx, double cy, double r)
+        // Radii a along and b across the axis, turned by the given degrees.
+        private static IEnumerable<HullPoint> Ellipse(double cx, double cy, double a, double b, double degrees)
         {
+            double t = degrees * Math.PI / 180;
             for (int i = 0; i <= 720; i++)
-                yield return new HullPoint(cx + r * Math.Cos(i * Math.PI / 360), cy + r * Math.Sin(i * Math.PI / 360));
+            {
+                double u = a * Math.Cos(i * Math.PI / 360), v = b * Math.Sin(i * Math.PI / 360);
+                yield return new HullPoint(cx + u * Math.Cos(t) - v * Math.Sin(t), cy + u * Math.Sin(t) + v * Math.Cos(t));
+            }
         }
 
         private static IEnumerable<HullPoint> Zigzag(double x, double y, int teeth)
@@ -42,8 +47,10 @@ namespace RenbeTra.Tests
         public static TheoryData<string, GeometricShapeEnum> Strokes => new TheoryData<string, GeometricShapeEnum>
         {
             { "circle", GeometricShapeEnum.Circle },
+            { "slanted ellipse", GeometricShapeEnum.Ellipse },
             { "rectangle", GeometricShapeEnum.Rectangle },
             { "diamond", GeometricShapeEnum.Diamond },
+            { "square diamond", GeometricShapeEnum.Diamond },
             { "line", GeometricShapeEnum.Line },
             { "zigzag", GeometricShapeEnum.ZigZag },
         };
@@ -52,9 +59,11 @@ namespace RenbeTra.Tests
         {
             switch (name)
             {
-                case "circle": return Circle(3000, 3000, 1000).ToArray();
+                case "circle": return Ellipse(3000, 3000, 1000, 1000, 0).ToArray();
+                case "slanted ellipse": return Ellipse(3000, 3000, 2000, 1000, 45).ToArray();
                 case "rectangle": return Polyline(1000, 1000, 3000, 1000, 3000, 2000, 1000, 2000, 1000, 1000).ToArray();
                 case "diamond": return Polyline(2000, 1000, 3500, 1500, 2000, 2000, 500, 1500, 2000, 1000).ToArray();
+                case "square diamond": return Polyline(2000, 1000, 3000, 2000, 2000, 3000, 1000, 2000, 2000, 1000).ToArray();
                 case "line": return Polyline(500, 800, 3500, 1700).ToArray();
                 default: return Zigzag(1000, 1000, 5).ToArray();
             }

@@ -82,7 +82,18 @@ namespace RenbeTra.ShapeDetection
             if (!IsTwoEndMet()) // check this first
                 return false;
 
-            return IsCircle();
+            if (((float)GetLengthOfStroke(false) / (float)GetLengthOfConvexHull(false)) > 1.3)
+                return false;
+
+            float totalArea = GetEnclosingRecHeight(true) * GetEnclosingRecWidth(true);
+            float convexHullArea = GetConvexHullArea(true);
+            // An upright ellipse fills pi/4 of its box like a circle and passes that test; one
+            // drawn at a slant fills less, a 2:1 ellipse at 45 degrees about 0.63, so the band
+            // just below the circle's is taken.
+            if ((convexHullArea / totalArea) > 0.6f && (convexHullArea / totalArea) <= 0.7f)
+                return true;
+
+            return false;
         }
 
 
@@ -173,9 +184,10 @@ namespace RenbeTra.ShapeDetection
             if (!IsTwoEndMet()) // check this first
                 return false;
 
-            // A closed stroke that traces its box has a perimeter close to its length. Above 1.3,
-            // the stroke is too short to be a diamond.
-            if ((GetPerimeterOfEnclosingRectangle(false) / GetLengthOfStroke(false)) > 1.3f)
+            // A rhombus touching the middle of each box side is shorter than the box perimeter,
+            // by up to the square root of 2 for a square one. Above 1.5, the stroke is too short
+            // to be a diamond.
+            if ((GetPerimeterOfEnclosingRectangle(false) / GetLengthOfStroke(false)) > 1.5f)
                 return false;
 
             float totalArea = GetEnclosingRecHeight(true) * GetEnclosingRecWidth(true);
@@ -410,7 +422,8 @@ namespace RenbeTra.ShapeDetection
             for (int i = 0; i < count; i++)
                 slopes[i] = Math.Abs(slopes[i + 1] - slopes[i]);
 
-            Array.Sort(slopes);
+            // Only the differences are sorted; a stroke of one point has none.
+            Array.Sort(slopes, 0, Math.Max(count, 0));
 
             float avg = 0.0f;
 
