@@ -139,5 +139,22 @@ namespace RenbeTra.Tests
             Assert.Same(start, connector.StartAnchor.Shape);
             Assert.Same(activity, connector.EndAnchor.Shape);
         }
+
+        [Fact]
+        public void ActivityDiagramZigzagAcrossAVerticalConnectorRemovesIt()
+        {
+            Point[] zigzag = Poly(Enumerable.Range(0, 11).Select(i => new Point(7000 + i * 200, i % 2 == 0 ? 8500 : 9500)).ToArray());
+            Draw(DiagramTypeEnum.Activity, Circle(8000, 4000, 1500), Circle(8000, 14000, 1500), Line(8000, 5500, 8000, 12500));
+            ActivityConnector connector = Assert.Single(Shapes<ActivityConnector>());
+            Assert.Equal(connector.StartAnchor.X, connector.EndAnchor.X);
+
+            _ink.Ink.CreateStroke(zigzag);
+            UMLShapeDetector detector = new UMLShapeDetector();
+            detector.Initialize(_host, _diagram);
+            detector.Process(_ink);
+
+            Assert.Empty(Shapes<ActivityConnector>());
+            Assert.Equal(2, Shapes<ActivitySymbol>().Length);
+        }
     }
 }

@@ -35,7 +35,8 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 			//Detect all symbols first
 			foreach (Stroke stroke in strokes)
 			{
-				DetectSymbol(stroke,ink);
+				if(!stroke.Deleted)
+					DetectSymbol(stroke,ink);
 			}
 			//Then detect all connectors
 			foreach (Stroke stroke in strokes)

@@ -206,10 +206,9 @@ namespace RenbeTra.Designer.UMLSymbolDetection
             ArrayList list = GetStrokesBySlopeRange(0.5f, 1.6f, ink);			
             foreach (Stroke selectStroke in list)
             {
-                // The test asks whether any stroke in the slope list, other than the outline
-                // itself, overlaps the outline, and the first list entry is then returned, which
-                // is not necessarily the stroke that matched.
-                if (IsStrokesBoundingBoxIntersect(list, stroke))
+                // Each stroke in the slope list is tested on its own, so the one returned is the
+                // one that overlaps the outline.
+                if (IsStrokesBoundingBoxIntersect(new ArrayList { selectStroke }, stroke))
                 {
                     return selectStroke;
                 }					
@@ -270,7 +269,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
             ArrayList list = GetStrokesBySlopeRange(0, 0.2f, ink);		
             foreach (Stroke selectStroke in list)
             {
-                if (IsStrokesBoundingBoxIntersect(list, stroke))
+                if (IsStrokesBoundingBoxIntersect(new ArrayList { selectStroke }, stroke))
                 {
                     return selectStroke;
                 }					
@@ -299,7 +298,7 @@ namespace RenbeTra.Designer.UMLSymbolDetection
             ArrayList list = GetStrokesByMinSlopeLimit(1.6f, ink);
             foreach (Stroke selectStroke in list)
             {
-                if (IsStrokesBoundingBoxIntersect(list, stroke))
+                if (IsStrokesBoundingBoxIntersect(new ArrayList { selectStroke }, stroke))
                 {
                     return selectStroke;
                 }					

@@ -51,8 +51,8 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 			// position in pixels.
 			Rectangle r = stroke.GetBoundingBox();
 			Point p = r.Location;
-			Graphics g = Graphics.FromHwnd(ink.Handle);
-			ink.Renderer.InkSpaceToPixel(g,ref p);
+			using(Graphics g = Graphics.FromHwnd(ink.Handle))
+				ink.Renderer.InkSpaceToPixel(g,ref p);
 			return p;
 
 		}
@@ -138,8 +138,6 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 		//used
 		private bool IsLineIntersectWithRectangle(Rectangle rectangle, Line line)
 		{
-			// Only the sampled points are tested, so a rectangle lying between two samples of a
-			// steep line is missed.
 			ArrayList points = GetPoints(line);
 			foreach (Point point in points)
 			{
@@ -174,6 +172,9 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 		     y = (int)(slope * i + yintercept);
 				points.Add(new Point(i,y));
 			}
+			// A steep or vertical line has few or no steps along x, so it is also sampled along y.
+			for(y=Math.Min(line.BeginPoint.Y,line.EndPoint.Y);y<Math.Max(line.BeginPoint.Y,line.EndPoint.Y);y++)
+				points.Add(new Point((int)((y - yintercept) / slope),y));
 			return points;
 		}
 		//used
@@ -234,11 +235,13 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 				catch{
 					Console.Write("Other Exception");
 				}
+				g.Dispose();
 				return returnArray;
 
 			}
 			else
 			{
+				g.Dispose();
 				return GetAllPixelPoints(stroke,ink);
 			}
 		}
@@ -264,8 +267,8 @@ namespace RenbeTra.Designer.UMLSymbolDetection
 		protected Point GetPixedPointFromStrokePoint(Point point, InkOverlay ink)
 		{
 			Point temp =new Point(point.X,point.Y);
-			Graphics g = Graphics.FromHwnd(ink.Handle);
-			ink.Renderer.InkSpaceToPixel(g,ref temp);
+			using(Graphics g = Graphics.FromHwnd(ink.Handle))
+				ink.Renderer.InkSpaceToPixel(g,ref temp);
 			return temp;
 		}
 		//used

@@ -45,7 +45,9 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
             // Strokes whose ink-space box is under 100 by 100 are treated as dots and erased
             // before any detection.
             foreach (Stroke _Stroke in _Strokes) {
-                ClearDot(_Stroke, ink);
+                if (!_Stroke.Deleted) {
+                    ClearDot(_Stroke, ink);
+                }
             }
 
             // symbols
@@ -88,7 +90,6 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
         #region Symbols
 
         protected override void DetectSymbol(Stroke stroke, InkOverlay ink) {
-            Graphics g = Graphics.FromHwnd(ink.Handle);
             GeometricShape shape = GetGeometricShape(
                 GetAllPixelPoints(stroke, ink),
                 GetEnclosingRectangle(stroke, ink));
@@ -381,9 +382,10 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
             Rectangle r = stroke.GetBoundingBox();
             Point topLeft = r.Location;
             Point bottomRight = new Point(r.Right, r.Bottom);
-            Graphics g = Graphics.FromHwnd(ink.Handle);
-            ink.Renderer.InkSpaceToPixel(g, ref topLeft);
-            ink.Renderer.InkSpaceToPixel(g, ref bottomRight);
+            using (Graphics g = Graphics.FromHwnd(ink.Handle)) {
+                ink.Renderer.InkSpaceToPixel(g, ref topLeft);
+                ink.Renderer.InkSpaceToPixel(g, ref bottomRight);
+            }
 
             useCase.Width = bottomRight.X - topLeft.X;
             useCase.Height = bottomRight.Y - topLeft.Y;
@@ -393,9 +395,10 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
             Rectangle r = stroke.GetBoundingBox();
             Point topLeft = r.Location;
             Point bottomRight = new Point(r.Right, r.Bottom);
-            Graphics g = Graphics.FromHwnd(ink.Handle);
-            ink.Renderer.InkSpaceToPixel(g, ref topLeft);
-            ink.Renderer.InkSpaceToPixel(g, ref bottomRight);
+            using (Graphics g = Graphics.FromHwnd(ink.Handle)) {
+                ink.Renderer.InkSpaceToPixel(g, ref topLeft);
+                ink.Renderer.InkSpaceToPixel(g, ref bottomRight);
+            }
 
             note.Width = bottomRight.X - topLeft.X;
             note.Height = bottomRight.Y - topLeft.Y;
@@ -405,9 +408,10 @@ namespace RenbeTra.Designer.UMLSymbolDetection {
             Rectangle r = stroke.GetBoundingBox();
             Point topLeft = r.Location;
             Point bottomRight = new Point(r.Right, r.Bottom);
-            Graphics g = Graphics.FromHwnd(ink.Handle);
-            ink.Renderer.InkSpaceToPixel(g, ref topLeft);
-            ink.Renderer.InkSpaceToPixel(g, ref bottomRight);
+            using (Graphics g = Graphics.FromHwnd(ink.Handle)) {
+                ink.Renderer.InkSpaceToPixel(g, ref topLeft);
+                ink.Renderer.InkSpaceToPixel(g, ref bottomRight);
+            }
 
             actor.Height = bottomRight.Y - topLeft.Y;
         }
