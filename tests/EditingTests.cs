@@ -13,6 +13,7 @@ using RenbeTra.ObjectModel;
 using RenbeTra.ObjectModel.Base;
 using RenbeTra.ObjectModel.Builders;
 using RenbeTra.ObjectModel.ClassDiagram;
+using RenbeTra.ObjectModel.Command.DiagramCommand;
 using RenbeTra.ObjectModel.UseCaseDiagram;
 using RenbeTra.UI;
 using Xunit;
@@ -125,6 +126,40 @@ namespace RenbeTra.Tests
 
             Click("Delete");
             Assert.Same(actor, Assert.Single(Shapes()));
+        }
+
+        [Fact]
+        public void UndoOfADeleteElementCommandPutsTheShapeBackHeardOnce()
+        {
+            SymbolShape pay = Add(typeof(UseCaseSymbol), 40, 50, "Pay");
+            int heard = 0;
+            _diagram.Model.ShapeList.OnItemChange += (item, changeType) => heard++;
+            DeleteElementCommand delete = new DeleteElementCommand();
+            delete.Execute(new ElementCommandData(pay, _diagram));
+            _diagram.Model.ShapeList.Remove(pay);
+            pay.NotifyChange(ItemBase.NOTIFICATION_PROPERTY_CHANGE);
+            Assert.Equal(0, heard);
+
+            delete.UnExecute();
+            Assert.Same(pay, Assert.Single(Shapes()));
+            pay.NotifyChange(ItemBase.NOTIFICATION_PROPERTY_CHANGE);
+            Assert.Equal(1, heard);
+        }
+
+        [Fact]
+        public void ClearingEachClassesMethodsWhileGoingThroughTheShapesVisitsEachOnce()
+        {
+            Add(typeof(ClassSymbol), 40, 50, "Bank");
+            Add(typeof(ClassSymbol), 300, 50, "Till");
+            IEnumerator shapes = new CollectionEnumerator(_diagram.Model.ShapeList);
+            var visited = new System.Collections.Generic.List<string>();
+            while (shapes.MoveNext() && visited.Count < 3)
+            {
+                ClassSymbol symbol = (ClassSymbol)shapes.Current;
+                visited.Add(symbol.Title);
+                symbol.Methods.Clear();
+            }
+            Assert.Equal(new[] { "Bank", "Till" }, visited);
         }
 
         [Fact]

@@ -11,6 +11,13 @@ using Xunit;
 
 namespace RenbeTra.Tests
 {
+    // A symbol whose type name holds an underscore, as one from a plug-in may.
+    public class Sticky_Note : SymbolShape
+    {
+        public Sticky_Note(object parent) : base(parent) { }
+        public override string Name => "Sticky Note";
+    }
+
     public class XmlPersistTests
     {
         [Fact]
@@ -34,7 +41,9 @@ namespace RenbeTra.Tests
             InterfaceSymbol account = (InterfaceSymbol)SymbolBuilder.Build(classes.Model, typeof(InterfaceSymbol), 400, 140);
             ClassMethod close = account.Methods.New();
             close.Name = "close";
+            close.IsStatic = true;
             account.Methods.Add(close);
+            SymbolBuilder.Build(classes.Model, typeof(Sticky_Note), 120, 400).Title = "Audit";
             ConnectorShape association = ConnectorBuilder.Build(classes.Model, typeof(AssociationConnector), order, account, 150, 150, 400, 150);
             ((AssociationAnchor)association.StartAnchor).Multiplicity = 1;
             ((AssociationAnchor)association.EndAnchor).Multiplicity = int.MaxValue;
@@ -73,7 +82,9 @@ namespace RenbeTra.Tests
             ClassSymbol orderBack = Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<ClassSymbol>());
             Assert.Equal(("Order", 120, 140), (orderBack.Title, orderBack.X, orderBack.Y));
             InterfaceSymbol accountBack = Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<InterfaceSymbol>());
-            Assert.Equal("close", Assert.Single(accountBack.Methods.Cast<ClassMethod>()).Name);
+            ClassMethod closeBack = Assert.Single(accountBack.Methods.Cast<ClassMethod>());
+            Assert.Equal(("close", true), (closeBack.Name, closeBack.IsStatic));
+            Assert.Equal("Audit", Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<Sticky_Note>()).Title);
             AssociationConnector associationBack = Assert.Single(classBack.Model.ShapeList.Cast<Shape>().OfType<AssociationConnector>());
             Assert.Equal((1, int.MaxValue), (((AssociationAnchor)associationBack.StartAnchor).Multiplicity, ((AssociationAnchor)associationBack.EndAnchor).Multiplicity));
         }

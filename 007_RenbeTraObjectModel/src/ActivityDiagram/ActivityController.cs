@@ -29,8 +29,15 @@ namespace RenbeTra.ObjectModel.ActivityDiagram
 		public override bool IsSameConnectorExists(SymbolShape fromShape ,
 			SymbolShape toShape, System.Type connectorType)
 		{
-			// Always true, so every pair of symbols reports that the connector already exists.
-			return true;
+			// True only when a connector of this type already runs from the one symbol to the other.
+			foreach (Shape shape in _Model.ShapeList)
+			{
+				ConnectorShape conn = shape as ConnectorShape;
+				if (conn != null && conn.GetType() == connectorType
+					&& conn.StartAnchor.Shape == fromShape && conn.EndAnchor.Shape == toShape)
+					return true;
+			}
+			return false;
 		}
 		#endregion
 	}

@@ -14,8 +14,7 @@ namespace RenbeTra.ObjectModel.ActivityDiagram
 
 		public override string Name
 		{
-			// Returns the same name as ObjectSymbol.
-			get { return "Object"; }
+			get { return "FinalState"; }
 		}
 	}
 }

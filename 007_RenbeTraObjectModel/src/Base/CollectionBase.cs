@@ -97,13 +97,14 @@ namespace RenbeTra.ObjectModel.Base
 		protected virtual void Remove(ItemBase item)
 		{
 			// Removing an item that is not in the list does nothing: no dirty flag and no remove
-			// event. The item's event handlers stay attached.
+			// event. The item's event handlers are detached after the remove event.
 			if (this.List.Contains(item))
 			{
 				IsDirty = true;
 				this.List.Remove(item);
 				if (OnItemCollectionRemove != null)
 					OnItemCollectionRemove(this, item);
+				UnlistenChildItem(item);
 			}
 		}
 
@@ -218,6 +219,21 @@ namespace RenbeTra.ObjectModel.Base
 			item.OnCollectionClear +=new CollectionClearHandler(item_OnCollectionClear);
 			item.OnCollectionRemove +=new CollectionRemoveHandler(item_OnCollectionRemove);
 			item.OnSelectionChanged +=new SelectionChangeHandler(item_OnSelectionChanged);
+		}
+		private void UnlistenChildItem(ItemBase item)
+		{
+			item.OnChange -= new ItemChangeHandler(item_OnChange);
+			item.OnDetach -= new ItemDetachHandler(item_OnDetach);
+			item.OnSelect -= new ItemSelectHandler(item_OnSelect);
+			item.OnShow -=new ItemShowHandler(item_OnShow);
+			item.OnBeginUpdate -=new ItemBeginUpdateHandler(item_OnBeginUpdate);
+			item.OnEndUpdate -=new ItemEndUpdateHandler(item_OnEndUpdate);
+			item.OnUndoState -=new ItemUndoStateHandler(item_OnUndoState);
+			item.OnRedoState -=new ItemRedoStateHandler(item_OnRedoState);
+			item.OnCollectionAdd -=new CollectionAddHandler(item_OnCollectionAdd);
+			item.OnCollectionClear -=new CollectionClearHandler(item_OnCollectionClear);
+			item.OnCollectionRemove -=new CollectionRemoveHandler(item_OnCollectionRemove);
+			item.OnSelectionChanged -=new SelectionChangeHandler(item_OnSelectionChanged);
 		}
 		private void item_OnSelect(ItemBase item)
 		{

@@ -20,7 +20,7 @@ namespace RenbeTra.ObjectModel.Base
 		{
 			_Collection = collection;
 			// A clear of the collection moves the enumerator back to the start instead of leaving
-			// it past the end.
+			// it past the end; a clear of a child's collection, passed on by this one, does not.
 			_Collection.OnItemCollectionClear += new CollectionClearHandler(_Collection_OnClear);
 			
 			if (!collection.IsEnumerating)
@@ -58,7 +58,8 @@ namespace RenbeTra.ObjectModel.Base
 
 		private void _Collection_OnClear(CollectionBase collection)
 		{
-			Reset();
+			if (collection == _Collection)
+				Reset();
 		}
 	}
 }

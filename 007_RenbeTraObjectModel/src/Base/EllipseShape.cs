@@ -70,9 +70,9 @@ namespace RenbeTra.ObjectModel.Base
 				}
 				else
 				{
-					// On a diagonal both offsets grow, so the loop stops only at its cap.
-					dx = 1.0;
-					dy = 1.0;
+					// On a diagonal both axes step one unit toward the centre.
+					dx = x2 > 0 ? -1 : 1;
+					dy = y2 > 0 ? -1 : 1;
 				}
 
 				int i = 0;

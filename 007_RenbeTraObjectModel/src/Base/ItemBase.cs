@@ -201,10 +201,8 @@ namespace RenbeTra.ObjectModel.Base
 		/// <param name="item">The item.</param>
 		protected virtual void NotifyShow(ItemBase item)
 		{
-			// The item argument is ignored, so this always reports the instance that raised it and
-			// not the child being relayed.
 			if(OnShow != null)
-				OnShow(this);
+				OnShow(item);
 		}
 
 		#endregion

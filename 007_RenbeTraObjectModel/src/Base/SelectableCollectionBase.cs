@@ -58,6 +58,14 @@ namespace RenbeTra.ObjectModel.Base
 			return base.Add (item);
 		}
 
+		protected override void Remove(ItemBase item)
+		{
+			bool contained = Contains(item);
+			base.Remove (item);
+			if (contained)
+				item.OnSelect -=new ItemSelectHandler(item_OnSelect);
+		}
+
 		private void item_OnSelect(ItemBase item)
 		{
 			// Only items this list owns change its selection. An item whose parent is another
@@ -153,7 +161,7 @@ namespace RenbeTra.ObjectModel.Base
 								_Selected = SelectedItems[SelectedItems.Count - 1];
 							else
 								_Selected = null;
-							NotifySelectionChanged(item);
+							NotifySelectionChanged(_Selected);
 						}
 						else
 						{

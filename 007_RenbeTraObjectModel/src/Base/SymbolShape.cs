@@ -95,7 +95,7 @@ namespace RenbeTra.ObjectModel.Base
 			double y2 = anchorShape.Other.Y;
 			double s;
 			// s is how far y moves for each one unit step in x along the line to the partner; a
-			// vertical line uses 1.
+			// vertical line moves y by 1 and leaves x.
 			if (x1==x2)
 				s =1;
 			else
@@ -149,7 +149,7 @@ namespace RenbeTra.ObjectModel.Base
 					{
 						if (x2<x1)
 							x -= 1;
-						else
+						else if (x2>x1)
 							x +=1;
 
 						if (y2 > y1)

@@ -66,8 +66,8 @@ namespace RenbeTra.ObjectModel.ClassDiagram
         #region Implementation
 
         /// <summary>
-        /// The output reads visibility, modifier, return type, name and parameters, e.g. "+ virtual
-        /// int Sum(int a,int b)".
+        /// The output reads visibility, modifier, static, return type, name and parameters, e.g.
+        /// "+ virtual int Sum(int a,int b)".
         /// </summary>
         public string ToString(bool includeModifier, bool includeVisibility, bool useVisibilityKey)
         {
@@ -88,6 +88,11 @@ namespace RenbeTra.ObjectModel.ClassDiagram
             if (includeModifier && Modifier != ClassMethodModifierEnum.None)
             {
                 str.Append(Modifier);
+                str.Append(' ');
+            }
+            if (includeModifier && IsStatic)
+            {
+                str.Append(STATIC_KEYWORD);
                 str.Append(' ');
             }
 			

@@ -24,8 +24,7 @@ namespace RenbeTra.ObjectModel.Command
         public CommandData (string title)
         {
             _Title = title;
-            // new Guid() gives Guid.Empty, so every command has the same UniqueId until it is set.
-            _UniqueID= new Guid();
+            _UniqueID= Guid.NewGuid();
         }
     }
 }

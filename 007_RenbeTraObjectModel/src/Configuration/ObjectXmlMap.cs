@@ -34,21 +34,21 @@ namespace RenbeTra.ObjectModel.Configuration
         
         public static Type GetObjectType(string nodeName)
         {
-            // Splitting on '_' breaks on names that contain an underscore, because only the first
-            // two pieces are used.
-            string[] split=nodeName.Split('_');
-            if (split.Length<2)
-                return null;
-            
-            // Builds an assembly-qualified name such as "A.B.C, Lib" for Type.GetType.
-            string nameStript=split[0] + ", " + split[1];
-            Type retValue=(Type)_XmlToObject[nameStript];
-            if (retValue == null)
+            // The type and the assembly names may hold an underscore too, so each '_' in turn is
+            // tried as the separator until a type is found.
+            Type retValue=null;
+            for (int split=nodeName.IndexOf('_'); split>=0 && retValue==null; split=nodeName.IndexOf('_',split+1))
             {
-                retValue=Type.GetType(nameStript);
-                // An unresolved name caches null, so the type lookup runs again on every later
-                // call.
-                _XmlToObject[nameStript]=retValue;
+                // Builds an assembly-qualified name such as "A.B.C, Lib" for Type.GetType.
+                string nameStript=nodeName.Substring(0,split) + ", " + nodeName.Substring(split+1);
+                retValue=(Type)_XmlToObject[nameStript];
+                if (retValue == null)
+                {
+                    retValue=Type.GetType(nameStript);
+                    // An unresolved name caches null, so the type lookup runs again on every later
+                    // call.
+                    _XmlToObject[nameStript]=retValue;
+                }
             }
 
             return retValue;

@@ -29,11 +29,18 @@ namespace RenbeTra.ObjectModel.DeploymentDiagram
         }
 
         /// <summary>
-        /// Always reports a matching connector, whatever the two shapes are.
+        /// True only when a connector of this type already runs from the one symbol to the other.
         /// </summary>
         public override bool IsSameConnectorExists(SymbolShape fromShape,SymbolShape toShape,System.Type connectorType)
         {
-            return true;
+            foreach (Shape shape in _Model.ShapeList)
+            {
+                ConnectorShape conn = shape as ConnectorShape;
+                if (conn != null && conn.GetType() == connectorType
+                    && conn.StartAnchor.Shape == fromShape && conn.EndAnchor.Shape == toShape)
+                    return true;
+            }
+            return false;
         }
     }
 }

@@ -8,8 +8,8 @@ namespace RenbeTra.ObjectModel.Factory
     public class ModelFactory
     {
         /// <summary>
-        /// Unlisted diagram types, Deployment among them, return null, so callers must check the
-        /// result.
+        /// Unlisted diagram types, Component and StateChart among them, return null, so callers must
+        /// check the result.
         /// </summary>
         public static Model CreateModel(Diagram diagram,DiagramTypeEnum type)
         {
@@ -23,6 +23,8 @@ namespace RenbeTra.ObjectModel.Factory
                     return new RenbeTra.ObjectModel.ActivityDiagram.ActivityModel(diagram);
                 case DiagramTypeEnum.Collaboration:
                     return new RenbeTra.ObjectModel.UseCaseDiagram.CollaborationModel(diagram);
+                case DiagramTypeEnum.Deployment:
+                    return new RenbeTra.ObjectModel.DeploymentDiagram.DeploymentModel(diagram);
             }
             
             //should never reach this point

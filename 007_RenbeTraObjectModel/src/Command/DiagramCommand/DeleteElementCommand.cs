@@ -7,11 +7,11 @@ namespace RenbeTra.ObjectModel.Command.DiagramCommand
         private ElementCommandData _Data;
         
         /// <summary>
-        /// Undo removes the stored shape from its diagram's model.
+        /// Undo puts the stored shape back into its diagram's model.
         /// </summary>
         public void UnExecute()
         {
-            _Data.ContainingDiagram.Model.ShapeList.Remove(_Data.TheShape);
+            _Data.ContainingDiagram.Model.ShapeList.Add(_Data.TheShape);
         }
 
         public string GetTitle ()
