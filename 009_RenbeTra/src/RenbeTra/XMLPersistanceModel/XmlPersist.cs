@@ -128,9 +128,10 @@ namespace RenbeTra.XMLPersistanceModel
 			doc.XmlResolver = null;
 			doc.Load( fileName );
 
-			// Looks for the project node directly below the root; a file without one gives null
-			// here and FromXml receives that null.
+			// Looks for the project node directly below the root; a file without one is refused.
 			XmlElement projectElement = (XmlElement)doc.DocumentElement.SelectSingleNode( ObjectXmlMap.GetNodeName( project.GetType() ) );
+			if ( projectElement == null )
+				throw new XmlException( fileName + " holds no RenbeTra project." );
 			project.FromXml( projectElement );
 
 			foreach ( XmlNode node in projectElement.ChildNodes )
